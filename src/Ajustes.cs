@@ -40,9 +40,9 @@ namespace GardeRel
                 Content = new Label
                 {
                     Text = "Ajustes",
-                    FontFamily = GSResources.boldFont,
-                    TextColor = GSResources.colorPrimario,
-                    FontSize = GSResources.font_20,
+                    FontFamily = gb.boldFont,
+                    TextColor = gb.colorPrimario,
+                    FontSize = gb.font_20,
                     HorizontalTextAlignment = TextAlignment.Center,
                     Margin = Device.RuntimePlatform == Device.Android ? new Thickness(0, 0, LayoutTools._w(56), 0) : new Thickness(0, LayoutTools._h(12), LayoutTools._w(56), 0)
                 }
@@ -78,13 +78,13 @@ namespace GardeRel
 			this.boxLineUno = new BoxView
 			{
 				HeightRequest = 0.5,
-                BackgroundColor = GSResources.colorPrimario
+                BackgroundColor = gb.colorPrimario
 			};
 
 			this.boxLineDos = new BoxView
 			{
 				HeightRequest = 0.5,
-				BackgroundColor = GSResources.colorPrimario
+				BackgroundColor = gb.colorPrimario
 			};
 			
 			this.stackHorizontalCambiarClave = new StackLayout
@@ -104,9 +104,9 @@ namespace GardeRel
 			this.labelCambiarPassword = new Label
 			{
 				Text = "Cambiar contraseña",
-				FontFamily = GSResources.boldFont,
-				FontSize = GSResources.font_14,
-				TextColor = GSResources.lightLabels,
+				FontFamily = gb.boldFont,
+				FontSize = gb.font_14,
+				TextColor = gb.lightLabels,
 				HorizontalOptions = LayoutOptions.StartAndExpand,
 				VerticalTextAlignment = TextAlignment.Center
 			};
@@ -114,9 +114,9 @@ namespace GardeRel
 			this.labelTerminosCondiciones = new Label
 			{
 				Text = "Términos y condiciones",
-                FontFamily = GSResources.boldFont,
-                FontSize = GSResources.font_14,
-                TextColor = GSResources.lightLabels,
+                FontFamily = gb.boldFont,
+                FontSize = gb.font_14,
+                TextColor = gb.lightLabels,
 				HorizontalOptions = LayoutOptions.StartAndExpand,
 				VerticalTextAlignment = TextAlignment.Center
 			};
@@ -128,7 +128,7 @@ namespace GardeRel
 
 			this.vistaAjustes = new RelativeLayout
 			{
-				BackgroundColor = GSResources.titleColor
+				BackgroundColor = gb.titleColor
 			};
 
 			// The tap is attached to the whole row instead of the label, so a tap anywhere in the

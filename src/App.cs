@@ -113,10 +113,9 @@ namespace GardeRel
                         displayAlertVisible = true;
                         // The alert is shown on the top page of the navigation stack, so it
                         // appears over whatever screen is open.
-                        bool action = await App.Current.MainPage.Navigation.NavigationStack[App.Current.MainPage.Navigation.NavigationStack.Count - 1].DisplayAlert("IxraNix", respuestaServidor.Item2.mensaje, "Ir a la tienda");
+                        await App.Current.MainPage.Navigation.NavigationStack[App.Current.MainPage.Navigation.NavigationStack.Count - 1].DisplayAlert("IxraNix", respuestaServidor.Item2.mensaje, "Ir a la tienda");
                         displayAlertVisible = false;
-                        // The store opens whichever button is pressed; the result in action does
-                        // not change this.
+                        // The alert has one button; the store opens once it is pressed.
                         if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
                         {
                             Xamarin.Forms.Device.OpenUri(new Uri(respuestaServidor.Item1.urlApple));

@@ -39,9 +39,9 @@ namespace GardeRel
 				Content = new Label
 				{
 					Text = "Bonos",
-					FontFamily = GSResources.boldFont,
-					TextColor = GSResources.colorPrimario,
-					FontSize = GSResources.font_20,
+					FontFamily = gb.boldFont,
+					TextColor = gb.colorPrimario,
+					FontSize = gb.font_20,
 					HorizontalTextAlignment = TextAlignment.Center,
         			Margin = Device.RuntimePlatform == Device.Android ? new Thickness(0, 0, LayoutTools._w(56), 0) : new Thickness(0, LayoutTools._h(12), LayoutTools._w(56), 0)
 				}
@@ -74,7 +74,7 @@ namespace GardeRel
 
 			this.vistaBonos = new RelativeLayout
 			{
-				BackgroundColor = GSResources.titleColor
+				BackgroundColor = gb.titleColor
 			};
 		}
 
@@ -189,13 +189,13 @@ namespace GardeRel
 		private async Task CargarBonos()
 		{
 			var id = App.usuario.ID;
-			GSResources.CargandoGeneral(this.loading, true, layout: this);
+			gb.CargandoGeneral(this.loading, true, pagina: this);
             Tuple<TarjetasBonos, Response> bonosTarjeta = await APIServices.TraerMisBonos(id);
 			// A null result means the call failed. The overlay is hidden and the list and empty
 			// icon are left untouched.
 			if (bonosTarjeta == null)
 			{
-				GSResources.CargandoGeneral(this.loading, false, layout: this);
+				gb.CargandoGeneral(this.loading, false, pagina: this);
 				return;
 			}
 			else
@@ -204,7 +204,7 @@ namespace GardeRel
 				// hides the overlay.
 				if (bonosTarjeta.Item2.codigoRespuesta == "202")
 				{
-					if(bonosTarjeta.Item1.datos_bonos == null){ GSResources.CargandoGeneral(this.loading, false, layout: this); return; }
+					if(bonosTarjeta.Item1.datos_bonos == null){ gb.CargandoGeneral(this.loading, false, pagina: this); return; }
                     else
                     {
                         foreach (TarjetasBonosData item in bonosTarjeta.Item1.datos_bonos)
@@ -225,7 +225,7 @@ namespace GardeRel
                     }
 				}
 			}
-			GSResources.CargandoGeneral(this.loading, false, layout: this);
+			gb.CargandoGeneral(this.loading, false, pagina: this);
 		}
 
 		#endregion

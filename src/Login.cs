@@ -2,8 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using static GardeRel.APIStatic;
-using static GardeRel.Traducciones;
 
 namespace GardeRel
 {

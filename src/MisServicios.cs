@@ -47,9 +47,9 @@ namespace GardeRel
 				Content = new Label
 				{
 					Text = "Mis servicios",
-					FontFamily = GSResources.boldFont,
-					TextColor = GSResources.colorPrimario,
-					FontSize = GSResources.font_20,
+					FontFamily = gb.boldFont,
+					TextColor = gb.colorPrimario,
+					FontSize = gb.font_20,
 					HorizontalTextAlignment = TextAlignment.Center,
         			Margin = Device.RuntimePlatform == Device.Android ? new Thickness(0, 0, LayoutTools._w(56), 0) : new Thickness(0, LayoutTools._h(12), LayoutTools._w(56), 0)
 				}
@@ -69,10 +69,10 @@ namespace GardeRel
 		   this.botonActivos = new Button
 		   {
 				Text = "Activos",
-				FontSize = GSResources.font_12,
-				FontFamily = GSResources.boldFont,
-				BackgroundColor = GSResources.colorPrimario,
-				TextColor = GSResources.colorBlanco,
+				FontSize = gb.font_12,
+				FontFamily = gb.boldFont,
+				BackgroundColor = gb.colorPrimario,
+				TextColor = gb.colorBlanco,
 				CornerRadius = 8,
 				BorderWidth = 1
 		   };
@@ -80,13 +80,13 @@ namespace GardeRel
 		   this.botonHistorial = new Button
 		   {
 				Text = "Historial",
-				FontSize = GSResources.font_12,
-				FontFamily = GSResources.blackFont,
-				BackgroundColor = GSResources.colorBlanco,
-				TextColor = GSResources.colorPrimario,
+				FontSize = gb.font_12,
+				FontFamily = gb.blackFont,
+				BackgroundColor = gb.colorBlanco,
+				TextColor = gb.colorPrimario,
 				CornerRadius = 8,
 				BorderWidth = 1,
-				BorderColor = GSResources.colorPrimario
+				BorderColor = gb.colorPrimario
 		   };
 
 		   this.loading = new GSLoading();
@@ -98,16 +98,16 @@ namespace GardeRel
 		   {
 			   IsRunning = true,
 			   IsVisible = false,
-			   Color = GSResources.colorPrimario
+			   Color = gb.colorPrimario
 		   };
 
 		   this.NoMasDatosLista = new Label
 		   {
 			   Text = "No hay más información",
-			   FontFamily = GSResources.boldFont,
-			   FontSize = GSResources.font_14,
+			   FontFamily = gb.boldFont,
+			   FontSize = gb.font_14,
                IsVisible = false,
-			   TextColor = GSResources.colorPrimario,
+			   TextColor = gb.colorPrimario,
 			   HorizontalTextAlignment = TextAlignment.Center,
 			   VerticalOptions = LayoutOptions.End
 		   };
@@ -126,12 +126,12 @@ namespace GardeRel
 						Padding = new Thickness(10)
                 },
                 IsPullToRefreshEnabled = true,
-                RefreshControlColor = GSResources.colorPrimario.MultiplyAlpha(0.6)
+                RefreshControlColor = gb.colorPrimario.MultiplyAlpha(0.6)
 		   };
 
 		   this.vistaMisServicios = new RelativeLayout
 		   {
-				BackgroundColor = GSResources.titleColor
+				BackgroundColor = gb.titleColor
 		   };
 		}
 
@@ -203,15 +203,15 @@ namespace GardeRel
 		{
 		   // The active tab is identified by its primary background colour. Tapping the tab that
 		   // is already selected does nothing.
-		   if(this.botonHistorial.BackgroundColor == GSResources.colorPrimario){ return; }
+		   if(this.botonHistorial.BackgroundColor == gb.colorPrimario){ return; }
 
-		   this.botonActivos.BackgroundColor = GSResources.colorBlanco;
-		   this.botonActivos.TextColor = GSResources.colorPrimario;
-		   this.botonActivos.BorderColor = GSResources.colorPrimario;
+		   this.botonActivos.BackgroundColor = gb.colorBlanco;
+		   this.botonActivos.TextColor = gb.colorPrimario;
+		   this.botonActivos.BorderColor = gb.colorPrimario;
 
-		   this.botonHistorial.BackgroundColor = GSResources.colorPrimario;
-		   this.botonHistorial.TextColor = GSResources.colorBlanco;
-		   this.botonHistorial.BorderColor = GSResources.colorPrimario;
+		   this.botonHistorial.BackgroundColor = gb.colorPrimario;
+		   this.botonHistorial.TextColor = gb.colorBlanco;
+		   this.botonHistorial.BorderColor = gb.colorPrimario;
 			
 			// Resetting to 1 makes CargarMisServicios clear the list before adding the new tab's
 			// first page.
@@ -223,15 +223,15 @@ namespace GardeRel
 
 		private async void BotonActivos_Clicked(object sender, EventArgs e)
 		{
-		   if(this.botonActivos.BackgroundColor == GSResources.colorPrimario) { return; }
+		   if(this.botonActivos.BackgroundColor == gb.colorPrimario) { return; }
 
-		   this.botonHistorial.BackgroundColor = GSResources.colorBlanco;
-		   this.botonHistorial.TextColor = GSResources.colorPrimario;
-		   this.botonHistorial.BorderColor = GSResources.colorPrimario;
+		   this.botonHistorial.BackgroundColor = gb.colorBlanco;
+		   this.botonHistorial.TextColor = gb.colorPrimario;
+		   this.botonHistorial.BorderColor = gb.colorPrimario;
 
-		   this.botonActivos.BackgroundColor = GSResources.colorPrimario;
-		   this.botonActivos.TextColor = GSResources.colorBlanco;
-		   this.botonActivos.BorderColor = GSResources.colorPrimario;
+		   this.botonActivos.BackgroundColor = gb.colorPrimario;
+		   this.botonActivos.TextColor = gb.colorBlanco;
+		   this.botonActivos.BorderColor = gb.colorPrimario;
 			
 			this.paginacion = 1;
 		   await this.CargarMisServicios("1");
@@ -258,7 +258,7 @@ namespace GardeRel
 			{
 				this.loadingFooterList.IsVisible = true;
 				this.NoMasDatosLista.IsVisible = false;
-				await this.CargarMisServicios((this.botonActivos.BackgroundColor == GSResources.colorPrimario ? "1" : "2"), loadingShow: false);
+				await this.CargarMisServicios((this.botonActivos.BackgroundColor == gb.colorPrimario ? "1" : "2"), loadingShow: false);
 
 				this.loadingFooterList.IsVisible = false;
 				// The counter is advanced after the load, even when that load failed or returned
@@ -276,7 +276,7 @@ namespace GardeRel
 		   paginacion = 1;
 		   this.listadoMisServicios.Clear();
 		   this.NoMasDatosLista.IsVisible = false;
-		   await this.CargarMisServicios((this.botonActivos.BackgroundColor == GSResources.colorPrimario ? "1" : "2"));
+		   await this.CargarMisServicios((this.botonActivos.BackgroundColor == gb.colorPrimario ? "1" : "2"));
 		   paginacion = 2;
 		   this.listViewMisServicios.EndRefresh();
 		}
@@ -310,7 +310,7 @@ namespace GardeRel
             this.isLoading = true;
             if(loadingShow == true)
             {
-              GSResources.CargandoGeneral(this.loading, true, layout: this);  
+              gb.CargandoGeneral(this.loading, true, pagina: this);  
             }
             Tuple<TarjetaMisServicios, Response> dataServicios = await APIServices.TraerMisServicios(id, estado, paginacion.ToString());
 			if (dataServicios == null)
@@ -318,14 +318,14 @@ namespace GardeRel
 				// Every exit path resets isLoading. Otherwise ItemAppearing would never load
 				// again.
 				this.isLoading = false;
-				GSResources.CargandoGeneral(this.loading, false, layout: this);
+				gb.CargandoGeneral(this.loading, false, pagina: this);
 				return;
 			}
 			else
 			{
 				if (dataServicios.Item2.codigoRespuesta == "202")
 				{
-					if(dataServicios.Item1.datos_servicios == null){ this.isLoading = false; GSResources.CargandoGeneral(this.loading, false, layout: this); return; }
+					if(dataServicios.Item1.datos_servicios == null){ this.isLoading = false; gb.CargandoGeneral(this.loading, false, pagina: this); return; }
                     else
                     {
                         // Clearing only when the page-1 data arrives avoids the old tab's rows
@@ -354,7 +354,7 @@ namespace GardeRel
 				}
 			}
             this.isLoading = false;
-			GSResources.CargandoGeneral(this.loading, false, layout: this);
+			gb.CargandoGeneral(this.loading, false, pagina: this);
 		}
 
 		#endregion

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static GardeRel.APIStatic;
 
 namespace GardeRel
 {

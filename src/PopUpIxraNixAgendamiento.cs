@@ -202,7 +202,7 @@ namespace GardeRel
 
             int correccionMovilVenezuela = 0;
 
-            if (Device.RuntimePlatform == "iOS" && gb.deviceCarrierSpacing == true)
+            if (Device.RuntimePlatform == "iOS" && gb.deviceCarrierSpacing > 0)
             {
                 correccionMovilVenezuela = 15;
             }

@@ -1,9 +1,5 @@
 using System;
 
-using GardeRel.APIs;
-using GardeRel.Functions;
-using GardeRel.JsonResponse;
-using GardeRel.Login;
 using System.Collections.Generic;
 using Xamarin.Forms;
 
@@ -264,7 +260,7 @@ namespace GardeRel
                     // not find the old session.
                     Storage.deleteSession();
                     gb.CargandoGeneral(loading, false, this);
-                    await Navigation.PushAsync(new Login.Login());
+                    await Navigation.PushAsync(new Login());
                     // The login page is pushed before index 0 is removed, so the stack is never
                     // empty. Removing the old root means back navigation cannot return to the
                     // signed-in pages.

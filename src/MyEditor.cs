@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace GardeRel
+{
+    /// <summary>
+    /// Adds nothing to Editor; it exists only as a separate type.
+    /// </summary>
+    public class MyEditor : Editor
+    {
+    }
+}
