@@ -332,8 +332,8 @@ namespace GardeRel
             pickerHora.WidthRequest = LayoutTools._w(135);
             pickerHora.HeightRequest = LayoutTools._h(27);
             pickerHora.boxPicker.WidthRequest = LayoutTools._w(140);
-            // As with the date picker, the time is set only from the slot list. Its Unfocused
-            // handler recalculates the surcharge.
+            // As with the date picker, the time is set only from the slot list, and choosing a
+            // slot recalculates the surcharge.
             pickerHora.picker.InputTransparent = true;
             pickerHora.GestureRecognizers.Add(tapPicker);
 
@@ -576,6 +576,9 @@ namespace GardeRel
                 DatosHorarios selectedItem = e.Item as DatosHorarios;
                 fechaAgendamiento.datepicker.Date = DateTime.Parse(selectedItem.fecha);
                 pickerHora.picker.Time = TimeSpan.Parse(selectedItem.hora);
+                // The picker is set in code and never loses focus, so the total that depends on
+                // the hour is recomputed here.
+                RecalculoDeValorTotal();
 
                 await popUpAgendamientos.FadeTo(0, 200, Easing.CubicInOut);
                 popUpAgendamientos.IsVisible = false;

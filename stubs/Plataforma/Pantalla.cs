@@ -362,7 +362,10 @@ namespace Plataforma
                     }
                     return;
                 case Button boton:
-                    Agregar(boton, boton.Text ?? "", Tipo.Boton);
+                    Agregar(boton, string.IsNullOrEmpty(boton.Text) && boton.ImageSource != null ? NombreImagen(boton.ImageSource) : boton.Text ?? "", Tipo.Boton);
+                    return;
+                case ImageButton botonImagen:
+                    Agregar(botonImagen, NombreImagen(botonImagen.Source), Tipo.Boton);
                     return;
                 case Entry campo:
                     Agregar(campo, campo.Placeholder ?? "", Tipo.Campo);
@@ -376,10 +379,16 @@ namespace Plataforma
                 case Picker selector:
                     Agregar(selector, selector.Title ?? "", Tipo.Selector);
                     return;
+                case DatePicker fecha:
+                    Agregar(fecha, fecha.Date.ToString(string.IsNullOrEmpty(fecha.Format) ? "d" : fecha.Format), Tipo.Texto);
+                    return;
+                case TimePicker hora:
+                    Agregar(hora, DateTime.Today.Add(hora.Time).ToString(string.IsNullOrEmpty(hora.Format) ? "t" : hora.Format), Tipo.Texto);
+                    return;
                 case Switch interruptor:
                     Agregar(interruptor, "", Tipo.Interruptor);
                     return;
-                case Image imagen when TieneToque(imagen):
+                case Image imagen when imagen.Source != null && TieneToque(imagen):
                     Agregar(imagen, NombreImagen(imagen.Source), Tipo.Imagen);
                     return;
                 case ListView listView:
@@ -701,7 +710,7 @@ namespace Plataforma
             {
                 Golpes(espacio, Point.Zero, centro.Value, golpeados);
             }
-            if (!golpeados.Contains(objetivo.Vista))
+            if (!centro.HasValue)
             {
                 // Too small to hit by position: the finger lands on the element itself.
                 golpeados = Ancestros(objetivo.Vista, espacio).ToList();
@@ -734,22 +743,39 @@ namespace Plataforma
             }
         }
 
-        static Point? Centro(VisualElement vista, Element espacio)
+        static Rectangle Absoluto(VisualElement vista, Element espacio)
         {
-            if (vista.Width <= 0 || vista.Height <= 0)
-            {
-                return null;
-            }
-            double x = vista.X + vista.Width / 2, y = vista.Y + vista.Height / 2;
+            double x = vista.X, y = vista.Y;
             for (var e = vista.Parent; e != null && e != espacio; e = e.Parent)
             {
-                if (e is VisualElement v)
+                if (e is VisualElement v && !(v is Page))
                 {
                     x += v.X;
                     y += v.Y;
                 }
             }
-            return new Point(x, y);
+            return new Rectangle(x, y, vista.Width, vista.Height);
+        }
+
+        /// <summary>
+        /// The middle of the part of the element that its layouts let show (they clip what lies
+        /// outside them); null when none of it shows.
+        /// </summary>
+        static Point? Centro(VisualElement vista, Element espacio)
+        {
+            var zona = Absoluto(vista, espacio);
+            for (var e = vista.Parent; e != null && e != espacio && zona.Width > 0 && zona.Height > 0; e = e.Parent)
+            {
+                if (e is VisualElement v && !(v is Page) && v.Width > 0 && v.Height > 0)
+                {
+                    zona = zona.Intersect(Absoluto(v, espacio));
+                }
+            }
+            if (zona.Width <= 0 || zona.Height <= 0)
+            {
+                return null;
+            }
+            return zona.Center;
         }
 
         /// <summary>
