@@ -825,9 +825,9 @@ namespace GardeRel
             string via_principal = entryViaPrincipal.entry.Text;
             string via_secundaria = entryViaSecundaria.entry.Text;
             string numero = entryNumero.entry.Text;
-            string direccion_texto = editorPeticionAdicional.Text;
+            string direccion_texto = editorPeticionEspecial.Text;
             string telefono = entryContacto.entry.Text;
-            string comentario = editorPeticionEspecial.Text;
+            string comentario = editorPeticionAdicional.Text;
             // Only cash is sent, since card payment only shows a notice.
             string metodo_pago =  "1";
             // The surcharge is read from its display field, so it is whatever the last

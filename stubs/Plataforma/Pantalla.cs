@@ -794,7 +794,9 @@ namespace Plataforma
                 }
                 posicion = new Point(origen.X + visual.X, origen.Y + visual.Y);
             }
-            bool transparente = visual != null && visual.InputTransparent;
+            // As on the Android renderer, a ScrollView's own InputTransparent does not stop the
+            // touches of its content.
+            bool transparente = visual != null && visual.InputTransparent && !(visual is ScrollView);
             if (transparente && (!(visual is Layout capa) || capa.CascadeInputTransparent))
             {
                 return;

@@ -30,7 +30,12 @@ namespace GardeRel.Tests
             return Path.Combine(Raiz(), proyecto, "bin", configuracion, "net10.0", Path.GetFileName(proyecto) + ".dll");
         }
 
+        /// <summary>The profile the seed's user ana@correo.com gets when signing in.</summary>
+        public const string Ana = "{\"ID\":\"1\",\"NOMBRE_COMPLETO\":\"Ana Pérez\",\"CORREO\":\"ana@correo.com\",\"TELEFONO_PRINCIPAL\":\"3001234567\",\"CIUDAD_ID\":\"1\",\"DIRECCION_TIPOVIA_ID\":\"1\",\"DIR_VIAPRINCIPAL\":\"45\",\"DIR_VIASECUNDARIA\":\"12\",\"DIR_NUMERO\":\"30\",\"DIR_ESPECIFICACION\":\"Apto 301\",\"BARRIO\":\"Chapinero\",\"TELEFONO_SECUNDARIO\":\"\",\"URL_IMAGEN\":\"\",\"puntos_go\":\"120\"}";
+
         public void GuardarSesion(string json) => File.WriteAllText(Path.Combine(Datos, "sessionData"), json);
+
+        public string Sesion => HaySesion ? File.ReadAllText(Path.Combine(Datos, "sessionData")) : null;
 
         public bool HaySesion => File.Exists(Path.Combine(Datos, "sessionData"));
 
@@ -76,18 +81,19 @@ namespace GardeRel.Tests
             }
         }
 
-        /// <summary>The screen printed after the last command.</summary>
+        /// <summary>The screen printed after the last command before `salir`.</summary>
         public static string Ultima(string salida)
         {
-            int desde = salida.LastIndexOf("\n> ", StringComparison.Ordinal);
-            var resto = desde < 0 ? salida : salida.Substring(desde + 1);
-            return string.Join("\n", resto.Split('\n').Skip(1).TakeWhile(l => !l.StartsWith("> salir")));
+            int fin = salida.LastIndexOf("> salir", StringComparison.Ordinal);
+            var antes = fin < 0 ? salida : salida.Substring(0, fin);
+            int desde = antes.LastIndexOf("\n> ", StringComparison.Ordinal);
+            return desde < 0 ? antes : antes.Substring(antes.IndexOf('\n', desde + 1) + 1);
         }
 
-        /// <summary>The screen printed after the given command (its first occurrence from the end).</summary>
+        /// <summary>The screen printed after the first time the command was typed.</summary>
         public static string Tras(string salida, string comando)
         {
-            int desde = salida.LastIndexOf("> " + comando + "\n", StringComparison.Ordinal);
+            int desde = salida.IndexOf("> " + comando + "\n", StringComparison.Ordinal);
             if (desde < 0)
             {
                 return "";
