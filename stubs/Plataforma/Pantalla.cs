@@ -351,7 +351,7 @@ namespace Plataforma
                     string texto = etiqueta.FormattedText != null ? string.Concat(etiqueta.FormattedText.Spans.Select(s => s.Text)) : etiqueta.Text;
                     if (!string.IsNullOrWhiteSpace(texto))
                     {
-                        Agregar(etiqueta, texto.Trim(), Tipo.Texto);
+                        Agregar(etiqueta, string.Join(" ", texto.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)).Trim(), Tipo.Texto);
                     }
                     if (etiqueta.FormattedText != null)
                     {
@@ -384,6 +384,11 @@ namespace Plataforma
                     return;
                 case TimePicker hora:
                     Agregar(hora, DateTime.Today.Add(hora.Time).ToString(string.IsNullOrEmpty(hora.Format) ? "t" : hora.Format), Tipo.Texto);
+                    return;
+                case WebView web:
+                    string pagina = web.Source is HtmlWebViewSource html ? System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<[^>]*>", " ")), "\\s+", " ").Trim()
+                        : (web.Source as UrlWebViewSource)?.Url ?? "";
+                    Agregar(web, "[web: " + (pagina.Length > 80 ? pagina.Substring(0, 80) + "…" : pagina) + "]", Tipo.Texto);
                     return;
                 case Switch interruptor:
                     Agregar(interruptor, "", Tipo.Interruptor);

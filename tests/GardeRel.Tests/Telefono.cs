@@ -90,13 +90,17 @@ namespace GardeRel.Tests
             return desde < 0 ? antes : antes.Substring(antes.IndexOf('\n', desde + 1) + 1);
         }
 
-        /// <summary>The screen printed after the first time the command was typed.</summary>
-        public static string Tras(string salida, string comando)
+        /// <summary>The screen printed after the command was typed (the first time, or the given time).</summary>
+        public static string Tras(string salida, string comando, int vez = 1)
         {
-            int desde = salida.IndexOf("> " + comando + "\n", StringComparison.Ordinal);
-            if (desde < 0)
+            int desde = -1;
+            for (int i = 0; i < vez; i++)
             {
-                return "";
+                desde = salida.IndexOf("> " + comando + "\n", desde + 1, StringComparison.Ordinal);
+                if (desde < 0)
+                {
+                    return "";
+                }
             }
             var lineas = salida.Substring(desde).Split('\n').Skip(1);
             return string.Join("\n", lineas.TakeWhile(l => !l.StartsWith("> ")));
