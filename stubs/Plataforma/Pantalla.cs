@@ -221,6 +221,11 @@ namespace Plataforma
             var visibles = new List<(Cell, int)>();
             desplazamientos.TryGetValue(lista, out double desde);
             double alto = lista.Height > 0 ? lista.Height : double.PositiveInfinity;
+            if (desde > 0)
+            {
+                // A list that got shorter shows its end, as a scrolled list does.
+                desde = desplazamientos[lista] = Math.Max(0, Math.Min(desde, AltoContenido(lista) - alto));
+            }
             double y = 0;
             int fila = 0;
             foreach (var celda in Celdas(lista))

@@ -16,6 +16,13 @@ namespace GardeRel.Tests
 
         public string Api { get; }
 
+        /// <summary>A seed change: the first professional (Laura Estilos) works only these hours.</summary>
+        public static Action<JsonNode> Horas(string desde, string hasta) => semilla =>
+        {
+            semilla["profesionales"][0]["desde"] = desde;
+            semilla["profesionales"][0]["hasta"] = hasta;
+        };
+
         public Backend(Action<JsonNode> cambiarSemilla = null)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -49,6 +56,27 @@ namespace GardeRel.Tests
                 catch (SocketException) when (DateTime.UtcNow < limite && !proceso.HasExited)
                 {
                     Thread.Sleep(100);
+                }
+            }
+        }
+
+        /// <summary>Books a slot for the seed's user the way the app sends it (gs2-3), for tests that need bookings.</summary>
+        public void Agendar(string idEstilista, string servicioId, DateTime fecha, string hora, string peticion = "")
+        {
+            using (var cliente = new System.Net.Http.HttpClient())
+            using (var formulario = new System.Net.Http.MultipartFormDataContent())
+            {
+                formulario.Add(new System.Net.Http.StringContent("1"), "idCliente");
+                formulario.Add(new System.Net.Http.StringContent(idEstilista), "idEstilista");
+                formulario.Add(new System.Net.Http.StringContent("[{\"servicio_id\":\"" + servicioId + "\",\"cantidad\":\"1\"}]"), "items");
+                formulario.Add(new System.Net.Http.StringContent("50000"), "total");
+                formulario.Add(new System.Net.Http.StringContent(fecha.ToString("yyyy-MM-dd")), "fecha_servicio");
+                formulario.Add(new System.Net.Http.StringContent(hora + ":00"), "hora_servicio");
+                formulario.Add(new System.Net.Http.StringContent(peticion), "peticion_especial");
+                var respuesta = cliente.PostAsync(Api + "gs2-3.php", formulario).Result.Content.ReadAsStringAsync().Result;
+                if (!respuesta.Contains("\"202\""))
+                {
+                    throw new InvalidOperationException(respuesta);
                 }
             }
         }

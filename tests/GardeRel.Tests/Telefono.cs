@@ -41,6 +41,8 @@ namespace GardeRel.Tests
 
         public string Correr(string api, params string[] comandos) => CorrerEn(api, null, comandos);
 
+        public string Correr(string api, string[] primeros, params string[] comandos) => CorrerEn(api, null, primeros.Concat(comandos).ToArray());
+
         /// <summary>Runs with the stand-in location service answering `lat,lon`.</summary>
         public string CorrerEn(string api, string ubicacion, params string[] comandos)
         {
