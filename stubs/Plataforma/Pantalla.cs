@@ -356,7 +356,7 @@ namespace Plataforma
                     string texto = etiqueta.FormattedText != null ? string.Concat(etiqueta.FormattedText.Spans.Select(s => s.Text)) : etiqueta.Text;
                     if (!string.IsNullOrWhiteSpace(texto))
                     {
-                        Agregar(etiqueta, string.Join(" ", texto.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)).Trim(), Tipo.Texto);
+                        Agregar(etiqueta, string.Join(" ", texto.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)), Tipo.Texto);
                     }
                     if (etiqueta.FormattedText != null)
                     {
