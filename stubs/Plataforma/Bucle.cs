@@ -29,7 +29,24 @@ namespace Plataforma
 
         /// <summary>Requests the app has sent and not yet got an answer for.</summary>
         public static void PeticionIniciada() => Interlocked.Increment(ref peticionesEnCurso);
-        public static void PeticionTerminada() => Interlocked.Decrement(ref peticionesEnCurso);
+        public static void PeticionTerminada()
+        {
+            Volatile.Write(ref ultimaRespuesta, Stopwatch.GetTimestamp());
+            Interlocked.Decrement(ref peticionesEnCurso);
+        }
+
+        static long ultimaRespuesta;
+        long ultimaTarea;
+
+        /// <summary>
+        /// An answer is only handled once the app's continuation runs on this loop, which may
+        /// take a moment after the request ends: until some work runs after it, the loop waits.
+        /// </summary>
+        bool RespuestaSinAtender()
+        {
+            long respuesta = Volatile.Read(ref ultimaRespuesta);
+            return respuesta > ultimaTarea && Stopwatch.GetElapsedTime(respuesta) < TimeSpan.FromSeconds(5);
+        }
 
         public override void Post(SendOrPostCallback d, object state) => cola.Add(() => d(state));
 
@@ -61,6 +78,7 @@ namespace Plataforma
 
         void Ejecutar(Action accion)
         {
+            ultimaTarea = Stopwatch.GetTimestamp();
             try
             {
                 accion();
@@ -132,7 +150,7 @@ namespace Plataforma
                     quieto.Restart();
                     continue;
                 }
-                bool ocupado = Volatile.Read(ref peticionesEnCurso) > 0 || TemporizadorPronto(TimeSpan.FromSeconds(1));
+                bool ocupado = Volatile.Read(ref peticionesEnCurso) > 0 || RespuestaSinAtender() || TemporizadorPronto(TimeSpan.FromSeconds(1));
                 if (ocupado)
                 {
                     quieto.Restart();
