@@ -10,7 +10,7 @@ namespace GardeRel.Tests
         {
             using (var telefono = new Telefono())
             {
-                var salida = telefono.Correr(null, "tocar Iniciar", "tocar Aceptar", "tocar Regístrate", "atras");
+                var salida = telefono.Correr(Telefono.SinServidor, "tocar Iniciar", "tocar Aceptar", "tocar Regístrate", "atras");
                 Assert.Contains("[Correo electrónico: ]", salida);
                 Assert.Contains("!! Notificación: Por favor completa el campo correo", Telefono.Tras(salida, "tocar Iniciar"));
                 Assert.Contains("[Nombre completo *: ]", Telefono.Tras(salida, "tocar Regístrate"));
@@ -23,8 +23,8 @@ namespace GardeRel.Tests
         {
             using (var telefono = new Telefono())
             {
-                telefono.GuardarSesion("{\"ID\":\"1\",\"NOMBRE_COMPLETO\":\"Ana Pérez\",\"CORREO\":\"ana@correo.com\",\"CIUDAD_ID\":\"1\",\"DIRECCION_TIPOVIA_ID\":\"0\"}");
-                var salida = telefono.Correr("http://127.0.0.1:9/api/", "menu");
+                telefono.GuardarSesion(Telefono.Ana);
+                var salida = telefono.Correr(Telefono.SinServidor, "menu");
                 Assert.Contains("=== Profesional de belleza ===", salida);
                 Assert.Contains("Ana Pérez", Telefono.Tras(salida, "menu"));
                 Assert.Contains("> Mis servicios", Telefono.Tras(salida, "menu"));

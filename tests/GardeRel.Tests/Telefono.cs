@@ -30,6 +30,9 @@ namespace GardeRel.Tests
             return Path.Combine(Raiz(), proyecto, "bin", configuracion, "net10.0", Path.GetFileName(proyecto) + ".dll");
         }
 
+        /// <summary>A closed local port: the app's requests fail at once, as with no backend.</summary>
+        public const string SinServidor = "http://127.0.0.1:9/api/";
+
         /// <summary>The profile the seed's user ana@correo.com gets when signing in.</summary>
         public const string Ana = "{\"ID\":\"1\",\"NOMBRE_COMPLETO\":\"Ana Pérez\",\"CORREO\":\"ana@correo.com\",\"TELEFONO_PRINCIPAL\":\"3001234567\",\"CIUDAD_ID\":\"1\",\"DIRECCION_TIPOVIA_ID\":\"1\",\"DIR_VIAPRINCIPAL\":\"45\",\"DIR_VIASECUNDARIA\":\"12\",\"DIR_NUMERO\":\"30\",\"DIR_ESPECIFICACION\":\"Apto 301\",\"BARRIO\":\"Chapinero\",\"TELEFONO_SECUNDARIO\":\"\",\"URL_IMAGEN\":\"\",\"puntos_go\":\"120\"}";
 
