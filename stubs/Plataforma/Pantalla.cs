@@ -632,10 +632,22 @@ namespace Plataforma
             return igual < 0 ? (resto.Trim(), "") : (resto.Substring(0, igual).Trim(), resto.Substring(igual + 1).Trim());
         }
 
+        /// <summary>"texto #n" names the n-th of several elements with the same text.</summary>
+        static (string texto, int numero) Numerado(string texto)
+        {
+            int almohadilla = texto.LastIndexOf(" #", StringComparison.Ordinal);
+            if (almohadilla > 0 && int.TryParse(texto.Substring(almohadilla + 2), out int n) && n > 0)
+            {
+                return (texto.Substring(0, almohadilla), n);
+            }
+            return (texto, 1);
+        }
+
         void Escribir(string resto)
         {
-            var (campo, valor) = Par(resto);
-            var e = Elementos(PaginaEnPantalla()).FirstOrDefault(x => x.Tipo == Tipo.Campo && x.Texto == campo);
+            var (nombre, valor) = Par(resto);
+            var (campo, numero) = Numerado(nombre);
+            var e = Elementos(PaginaEnPantalla()).Where(x => x.Tipo == Tipo.Campo && x.Texto == campo).Skip(numero - 1).FirstOrDefault();
             switch (e?.Vista)
             {
                 case Entry entrada:
@@ -691,13 +703,8 @@ namespace Plataforma
             }
             var pagina = PaginaEnPantalla();
             var elementos = Elementos(pagina).Where(x => x.Tipo != Tipo.Fila).ToList();
-            int numero = 1;
-            int almohadilla = texto.LastIndexOf(" #", StringComparison.Ordinal);
-            if (almohadilla > 0 && int.TryParse(texto.Substring(almohadilla + 2), out int n))
-            {
-                numero = n;
-                texto = texto.Substring(0, almohadilla);
-            }
+            int numero;
+            (texto, numero) = Numerado(texto);
             var objetivo = elementos.Where(x => x.Texto == texto).Skip(numero - 1).FirstOrDefault()
                 ?? elementos.Where(x => x.Texto.Contains(texto) && x.Tipo != Tipo.Campo).Skip(numero - 1).FirstOrDefault();
             if (objetivo == null)

@@ -22,7 +22,8 @@ namespace GardeRel.Tests
             {
                 telefono.GuardarSesion(Telefono.Ana);
                 string horario = Dia(1) + " - 10:00 AM";
-                var salida = telefono.Correr(backend.Api, HastaAgendamiento, "tocar 00:00", "tocar " + horario, "tocar Confirmar", "tocar Ir a mis servicios");
+                var salida = telefono.Correr(backend.Api, HastaAgendamiento, "tocar 00:00", "tocar " + horario, "escribir (opcional) #2 = Traer toalla",
+                    "tocar Confirmar", "tocar Ir a mis servicios", "tocar Laura Estilos");
                 var agendamiento = Telefono.Tras(salida, "tocar FINALIZAR SOLICITUD ($35,000)");
                 Assert.Contains("{Calle: Calle}", agendamiento);
                 Assert.Contains("[00B: 45]", agendamiento);
@@ -35,7 +36,8 @@ namespace GardeRel.Tests
                 Assert.Contains("Duración del servicio: 60 min", resumen);
                 Assert.Contains("Valor a pagar: $35,000", resumen);
                 Assert.Contains("Código del servicio: GR-0001", resumen);
-                Assert.Contains("Laura Estilos | Agendamiento: " + horario + " | Valor: 35,000 | Estado: Agendado", Telefono.Ultima(salida));
+                Assert.Contains("Laura Estilos | Agendamiento: " + horario + " | Valor: 35,000 | Estado: Agendado", Telefono.Tras(salida, "tocar Ir a mis servicios"));
+                Assert.Contains("Petición especial\n[: Traer toalla]", Telefono.Ultima(salida));
             }
         }
 
