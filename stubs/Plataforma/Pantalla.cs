@@ -342,8 +342,9 @@ namespace Plataforma
 
         void Recorrer(Element elemento, List<Elemento> lista, ListView enLista, Cell celda, int fila)
         {
-            if (elemento is VisualElement visual && !Visible(visual))
+            if (elemento is VisualElement visual && (!Visible(visual) || (!(visual is Layout) && (visual.Width == 0 || visual.Height == 0))))
             {
+                // A view laid out at zero size shows nothing.
                 return;
             }
             void Agregar(VisualElement vista, string texto, Tipo tipo, Span span = null)

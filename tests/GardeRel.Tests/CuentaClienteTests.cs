@@ -61,7 +61,7 @@ namespace GardeRel.Tests
                 Assert.Contains("!! Notificación: Reclamaste tu premio", Telefono.Tras(salida, "tocar Reclamar"));
                 var bonos = Telefono.Ultima(salida);
                 Assert.StartsWith("=== Bonos ===", bonos);
-                Assert.Contains("  > 3 | Profesional: Laura Estilos", bonos);
+                Assert.Contains("  > Profesional: Laura Estilos | Vigencia hasta: " + System.DateTime.Today.AddMonths(3).ToString("yyyy-MM-dd") + " | Redimir | $10,000", bonos);
             }
         }
 
