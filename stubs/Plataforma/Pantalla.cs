@@ -397,7 +397,10 @@ namespace Plataforma
                     Agregar(web, "[web: " + (pagina.Length > 80 ? pagina.Substring(0, 80) + "…" : pagina) + "]", Tipo.Texto);
                     return;
                 case Switch interruptor:
-                    Agregar(interruptor, "", Tipo.Interruptor);
+                    Agregar(interruptor, "interruptor", Tipo.Interruptor);
+                    return;
+                case View casilla when !(casilla is Layout) && Marca(casilla) != null:
+                    Agregar(casilla, "casilla", Tipo.Interruptor);
                     return;
                 case Image imagen when imagen.Source != null && TieneToque(imagen):
                     Agregar(imagen, NombreImagen(imagen.Source), Tipo.Imagen);
@@ -479,7 +482,7 @@ namespace Plataforma
                         texto = "{" + e.Texto + ": " + (selector.SelectedIndex >= 0 && selector.SelectedIndex < selector.Items.Count ? selector.Items[selector.SelectedIndex] : "") + "}";
                         break;
                     case Tipo.Interruptor:
-                        texto = "{interruptor: " + (((Switch)e.Vista).IsToggled ? "sí" : "no") + "}";
+                        texto = "{" + e.Texto + ": " + (Encendido(e.Vista) ? "sí" : "no") + "}";
                         break;
                     case Tipo.Imagen:
                         texto = "[imagen " + e.Texto + "]";
@@ -834,11 +837,35 @@ namespace Plataforma
             }
         }
 
+        /// <summary>
+        /// A check box is any view with a boolean IsChecked (Xamarin.Forms' CheckBox, or the app's
+        /// own drawn by its renderer); a tap turns it over, as a switch.
+        /// </summary>
+        static System.Reflection.PropertyInfo Marca(View vista)
+        {
+            var marca = vista.GetType().GetProperty("IsChecked");
+            return marca != null && marca.PropertyType == typeof(bool) && marca.CanWrite ? marca : null;
+        }
+
+        static bool Encendido(VisualElement vista) => vista is Switch interruptor ? interruptor.IsToggled : (bool)Marca((View)vista).GetValue(vista);
+
         /// <summary>The first element under the finger that takes touches handles the tap.</summary>
         static bool Atender(VisualElement vista)
         {
             switch (vista)
             {
+                case Switch interruptor:
+                    if (interruptor.IsEnabled)
+                    {
+                        interruptor.IsToggled = !interruptor.IsToggled;
+                    }
+                    return true;
+                case View casilla when !(casilla is Layout) && Marca(casilla) != null:
+                    if (casilla.IsEnabled)
+                    {
+                        Marca(casilla).SetValue(casilla, !Encendido(casilla));
+                    }
+                    return true;
                 case Button boton:
                     if (boton.IsEnabled)
                     {

@@ -30,9 +30,10 @@ namespace GardeRel.Tests
         [Fact]
         public void RegistroRevisaCadaCampoEnOrden()
         {
+            using (var backend = new Backend())
             using (var telefono = new Telefono())
             {
-                var salida = telefono.Correr(Telefono.SinServidor, "tocar Regístrate", "tocar Política de Privacidad",
+                var salida = telefono.Correr(backend.Api, "tocar Regístrate", "tocar Política de Privacidad",
                     "tocar Registrar", "tocar Aceptar",
                     "escribir Nombre completo * = Beto Ruiz", "tocar Registrar", "tocar Aceptar",
                     "escribir Correo electrónico * = beto@correo", "tocar Registrar", "tocar Aceptar",
@@ -40,11 +41,13 @@ namespace GardeRel.Tests
                     "escribir Teléfono * = 310-123", "tocar Registrar", "tocar Aceptar",
                     "escribir Teléfono * = 310123", "tocar Registrar", "tocar Aceptar",
                     "escribir Contraseña * = 1234567", "tocar Aceptar",
-                    "escribir Contraseña * = 12345678");
+                    "escribir Contraseña * = 12345678", "tocar Aceptar",
+                    "tocar Ciudad*", "tocar Cali", "tocar casilla", "tocar Registrar");
                 Assert.Contains("~ enlace abierto: https://privacidad.example/politica-privacidad/", salida);
                 Rechazos(salida, "Por favor completa el campo nombre", "Por favor completa el campo correo electrónico",
                     "Por favor coloca un correo valido", "Por favor completa el campo teléfono", "Por favor coloca un teléfono valido",
-                    "Por favor completa el campo contraseña", "Tu contraseña debe tener 8 o más caracteres", "Debes seleccionar una ciudad");
+                    "Por favor completa el campo contraseña", "Tu contraseña debe tener 8 o más caracteres", "Debes seleccionar una ciudad",
+                    "Debes aceptar la Política de privacidad y tratamiento de los datos");
             }
         }
 
