@@ -23,12 +23,19 @@ namespace GardeRel.Tests
             semilla["profesionales"][0]["hasta"] = hasta;
         };
 
-        public Backend(Action<JsonNode> cambiarSemilla = null)
+        public int Puerto { get; }
+
+        /// <summary>Starts the backend on a free port, or on the given one (to replace a stopped backend).</summary>
+        public Backend(Action<JsonNode> cambiarSemilla = null, int puerto = 0)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int puerto = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            if (puerto == 0)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                puerto = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+            }
+            Puerto = puerto;
             string dll = Telefono.Compilado("stubs/Servidor");
             string argumentos = "\"" + dll + "\" --urls http://127.0.0.1:" + puerto;
             if (cambiarSemilla != null)

@@ -137,5 +137,33 @@ namespace GardeRel.Tests
                 Assert.False(telefono.HaySesion);
             }
         }
+    
+        [Fact]
+        public void SesionTerminadaAlPedirHorarios()
+        {
+            using (var telefono = new Telefono())
+            {
+                telefono.GuardarSesion(Telefono.Ana);
+                var backend = new Backend();
+                Backend otro = null;
+                try
+                {
+                    // The backend starts again without the first professional once the list shows it.
+                    var salida = telefono.CorrerConPausa(backend.Api, () =>
+                    {
+                        backend.Dispose();
+                        otro = new Backend(semilla => semilla["profesionales"].AsArray().RemoveAt(0), backend.Puerto);
+                    }, "tocar Continuar", Telefono.Pausa, "tocar Laura Estilos", "tocar Aceptar");
+                    Assert.Contains("!! Notificación: Tu sesión ha finalizado, inicia sesión de nuevo", Telefono.Tras(salida, "tocar Laura Estilos"));
+                    Assert.Contains("[Correo electrónico: ]", Telefono.Ultima(salida));
+                    Assert.False(telefono.HaySesion);
+                }
+                finally
+                {
+                    backend.Dispose();
+                    otro?.Dispose();
+                }
+            }
+        }
     }
 }

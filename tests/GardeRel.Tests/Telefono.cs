@@ -46,8 +46,15 @@ namespace GardeRel.Tests
 
         public string Correr(string api, string[] primeros, params string[] comandos) => CorrerEn(api, null, primeros.Concat(comandos).ToArray());
 
+        public const string Pausa = "||";
+
+        /// <summary>Runs the commands; at each `Pausa` it waits until the app has shown what came before, then runs the action.</summary>
+        public string CorrerConPausa(string api, Action pausa, params string[] comandos) => CorrerEn(api, null, comandos, pausa);
+
         /// <summary>Runs with the stand-in location service answering `lat,lon`.</summary>
-        public string CorrerEn(string api, string ubicacion, params string[] comandos)
+        public string CorrerEn(string api, string ubicacion, params string[] comandos) => CorrerEn(api, ubicacion, comandos, null);
+
+        string CorrerEn(string api, string ubicacion, string[] comandos, Action pausa)
         {
             var inicio = new ProcessStartInfo("dotnet", "\"" + Compilado("GardeRel.Linux") + "\"")
             {
@@ -71,18 +78,36 @@ namespace GardeRel.Tests
             using (var proceso = Process.Start(inicio))
             {
                 var error = proceso.StandardError.ReadToEndAsync();
-                var salida = proceso.StandardOutput.ReadToEndAsync();
+                var salida = new System.Text.StringBuilder();
+                proceso.OutputDataReceived += (s, e) => { lock (salida) { salida.Append(e.Data).Append('\n'); } };
+                proceso.BeginOutputReadLine();
+                string Leido() { lock (salida) { return salida.ToString(); } }
+                int pausas = 0;
                 foreach (var comando in comandos.Concat(new[] { "salir" }))
                 {
-                    proceso.StandardInput.WriteLine(comando);
+                    if (comando != Pausa)
+                    {
+                        proceso.StandardInput.WriteLine(comando);
+                        continue;
+                    }
+                    proceso.StandardInput.WriteLine("pantalla");
+                    proceso.StandardInput.Flush();
+                    pausas++;
+                    var limite = DateTime.UtcNow.AddSeconds(120);
+                    while (System.Text.RegularExpressions.Regex.Matches(Leido(), "^> pantalla$", System.Text.RegularExpressions.RegexOptions.Multiline).Count < pausas && DateTime.UtcNow < limite)
+                    {
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    pausa();
                 }
                 proceso.StandardInput.Close();
                 if (!proceso.WaitForExit(180000))
                 {
                     proceso.Kill(true);
-                    throw new TimeoutException("la app no terminó:\n" + salida.Result);
+                    throw new TimeoutException("la app no terminó:\n" + Leido());
                 }
-                return salida.Result + error.Result;
+                proceso.WaitForExit();
+                return Leido() + error.Result;
             }
         }
 
