@@ -107,15 +107,26 @@ namespace GardeRel.Tests
         }
 
         [Fact]
-        public void TerminosYServicioAlCliente()
+        public void Terminos()
         {
             using (var backend = new Backend())
             using (var telefono = new Telefono())
             {
                 telefono.GuardarSesion(Telefono.Ana);
-                var salida = telefono.Correr(backend.Api, "tocar Continuar", "menu", "tocar Ajustes", "tocar Términos y condiciones",
-                    "menu", "tocar Servicio al cliente", "tocar 6015550100", "tocar 3005550100", "tocar ayuda@garderel.test");
-                Assert.Contains("[web: POLÍTICAS Y CONDICIONES", Telefono.Tras(salida, "tocar Términos y condiciones"));
+                var salida = telefono.Correr(backend.Api, "tocar Continuar", "menu", "tocar Ajustes", "tocar Términos y condiciones");
+                Assert.Contains("=== Término y condiciones ===\n[web: POLÍTICAS Y CONDICIONES", Telefono.Ultima(salida));
+            }
+        }
+
+        [Fact]
+        public void ServicioAlCliente()
+        {
+            using (var backend = new Backend())
+            using (var telefono = new Telefono())
+            {
+                telefono.GuardarSesion(Telefono.Ana);
+                var salida = telefono.Correr(backend.Api, "tocar Continuar", "menu", "tocar Servicio al cliente",
+                    "tocar 6015550100", "tocar 3005550100", "tocar ayuda@garderel.test");
                 Assert.Contains("~ portapapeles: 6015550100\n~ aviso: Número de línea nacional copiada", salida);
                 Assert.Contains("~ portapapeles: 3005550100\n~ aviso: Número de WhatsApp copiado", salida);
                 Assert.Contains("~ portapapeles: ayuda@garderel.test\n~ aviso: Correo electrónico copiado", salida);
