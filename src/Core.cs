@@ -39,10 +39,6 @@ namespace GardeRel
         /// </summary>
         public static async void scaleOnTap(View view)
         {
-            if (view == null)
-            {
-                return;
-            }
             await view.ScaleTo(0.9, 50);
             await view.ScaleTo(1, 50);
         }

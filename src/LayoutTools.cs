@@ -8,7 +8,7 @@ namespace GardeRel
     /// </summary>
     public static class LayoutTools
     {
-        public static double referenceDeviceW = 375;
+        const double referenceDeviceW = 375;
 
         public static double _w(double size)
         {

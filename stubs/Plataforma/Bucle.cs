@@ -50,20 +50,6 @@ namespace Plataforma
 
         public override void Post(SendOrPostCallback d, object state) => cola.Add(() => d(state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (EsHiloUI)
-            {
-                d(state);
-                return;
-            }
-            using (var hecho = new ManualResetEventSlim())
-            {
-                cola.Add(() => { try { d(state); } finally { hecho.Set(); } });
-                hecho.Wait();
-            }
-        }
-
         public override SynchronizationContext CreateCopy() => this;
 
         public void Encolar(Action accion) => cola.Add(accion);

@@ -11,7 +11,7 @@ namespace Plataforma
 {
     public class Pantalla
     {
-        enum Tipo { Texto, Boton, Campo, Selector, Interruptor, Imagen, Fila }
+        enum Tipo { Texto, Boton, Campo, Selector, Casilla, Imagen, Fila }
 
         class Elemento
         {
@@ -114,9 +114,6 @@ namespace Plataforma
                     Cadena(menu.Flyout, cadena);
                     Cadena(menu.Detail, cadena);
                     break;
-                case MultiPage<Page> varias:
-                    Cadena(varias.CurrentPage, cadena);
-                    break;
             }
         }
 
@@ -132,9 +129,6 @@ namespace Plataforma
                         break;
                     case FlyoutPage menu:
                         pagina = menu.IsPresented ? menu.Flyout : menu.Detail;
-                        break;
-                    case MultiPage<Page> varias when varias.CurrentPage != null:
-                        pagina = varias.CurrentPage;
                         break;
                     default:
                         return pagina;
@@ -263,9 +257,9 @@ namespace Plataforma
         /// Lets the app work until it is idle, then shows the rows that came into view (which may
         /// start more work), and prints the screen.
         /// </summary>
-        void Mostrar(TimeSpan minimo = default)
+        void Mostrar()
         {
-            Telefono.Bucle.Bombear(minimo);
+            Telefono.Bucle.Bombear();
             for (int vuelta = 0; vuelta < 20; vuelta++)
             {
                 SeguirPaginas();
@@ -373,14 +367,8 @@ namespace Plataforma
                 case ImageButton botonImagen:
                     Agregar(botonImagen, NombreImagen(botonImagen.Source), Tipo.Boton);
                     return;
-                case Entry campo:
+                case InputView campo:
                     Agregar(campo, campo.Placeholder ?? "", Tipo.Campo);
-                    return;
-                case Editor editor:
-                    Agregar(editor, editor.Placeholder ?? "", Tipo.Campo);
-                    return;
-                case SearchBar buscador:
-                    Agregar(buscador, buscador.Placeholder ?? "", Tipo.Campo);
                     return;
                 case Picker selector:
                     Agregar(selector, selector.Title ?? "", Tipo.Selector);
@@ -396,30 +384,19 @@ namespace Plataforma
                         : (web.Source as UrlWebViewSource)?.Url ?? "";
                     Agregar(web, "[web: " + (pagina.Length > 80 ? pagina.Substring(0, 80) + "…" : pagina) + "]", Tipo.Texto);
                     return;
-                case Switch interruptor:
-                    Agregar(interruptor, "interruptor", Tipo.Interruptor);
-                    return;
                 case View casilla when !(casilla is Layout) && Marca(casilla) != null:
-                    Agregar(casilla, "casilla", Tipo.Interruptor);
+                    Agregar(casilla, "casilla", Tipo.Casilla);
                     return;
                 case Image imagen when imagen.Source != null && TieneToque(imagen):
                     Agregar(imagen, NombreImagen(imagen.Source), Tipo.Imagen);
                     return;
                 case ListView listView:
-                    if (listView.Header is View cabecera)
-                    {
-                        Recorrer(cabecera, lista, enLista, celda, fila);
-                    }
                     foreach (var (c, f) in FilasVisibles(listView))
                     {
                         lista.Add(new Elemento { Vista = listView, Texto = "", Tipo = Tipo.Fila, Lista = listView, Celda = c, Fila = f });
                         if (c is ViewCell vc && vc.View != null)
                         {
                             Recorrer(vc.View, lista, listView, c, f);
-                        }
-                        else if (c is TextCell tc)
-                        {
-                            lista.Add(new Elemento { Vista = listView, Texto = tc.Text ?? "", Tipo = Tipo.Texto, Lista = listView, Celda = c, Fila = f });
                         }
                     }
                     if (listView.Footer is View pie)
@@ -474,15 +451,15 @@ namespace Plataforma
                         texto = "(" + e.Texto + ")";
                         break;
                     case Tipo.Campo:
-                        string valor = (e.Vista as Entry)?.Text ?? (e.Vista as Editor)?.Text ?? (e.Vista as SearchBar)?.Text ?? "";
+                        string valor = ((InputView)e.Vista).Text ?? "";
                         texto = "[" + e.Texto + ": " + ((e.Vista as Entry)?.IsPassword == true ? Oculto(valor) : valor) + "]";
                         break;
                     case Tipo.Selector:
                         var selector = (Picker)e.Vista;
                         texto = "{" + e.Texto + ": " + (selector.SelectedIndex >= 0 && selector.SelectedIndex < selector.Items.Count ? selector.Items[selector.SelectedIndex] : "") + "}";
                         break;
-                    case Tipo.Interruptor:
-                        texto = "{" + e.Texto + ": " + (Encendido(e.Vista) ? "sí" : "no") + "}";
+                    case Tipo.Casilla:
+                        texto = "{" + e.Texto + ": " + (Encendido((View)e.Vista) ? "sí" : "no") + "}";
                         break;
                     case Tipo.Imagen:
                         texto = "[imagen " + e.Texto + "]";
@@ -590,7 +567,6 @@ namespace Plataforma
                     break;
                 case "esperar":
                     double.TryParse(resto, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double segundos);
-                    Telefono.Bucle.Encolar(() => { });
                     Telefono.Bucle.Bombear(TimeSpan.FromSeconds(segundos));
                     break;
                 default:
@@ -652,23 +628,15 @@ namespace Plataforma
             var (nombre, valor) = Par(resto);
             var (campo, numero) = Numerado(nombre);
             var e = Elementos(PaginaEnPantalla()).Where(x => x.Tipo == Tipo.Campo && x.Texto == campo).Skip(numero - 1).FirstOrDefault();
-            switch (e?.Vista)
+            if (!(e?.Vista is InputView entrada))
             {
-                case Entry entrada:
-                    entrada.Text = valor;
-                    entrada.SendCompleted();
-                    break;
-                case Editor editor:
-                    editor.Text = valor;
-                    editor.SendCompleted();
-                    break;
-                case SearchBar buscador:
-                    buscador.Text = valor;
-                    break;
-                default:
-                    Telefono.Escribir("(no hay un campo visible «" + campo + "»)");
-                    break;
+                Telefono.Escribir("(no hay un campo visible «" + campo + "»)");
+                return;
             }
+            entrada.Text = valor;
+            // Typing ends with the keyboard's return key.
+            (entrada as Entry)?.SendCompleted();
+            (entrada as Editor)?.SendCompleted();
         }
 
         void Elegir(string resto)
@@ -839,7 +807,7 @@ namespace Plataforma
 
         /// <summary>
         /// A check box is any view with a boolean IsChecked (Xamarin.Forms' CheckBox, or the app's
-        /// own drawn by its renderer); a tap turns it over, as a switch.
+        /// own drawn by its renderer); a tap turns it over.
         /// </summary>
         static System.Reflection.PropertyInfo Marca(View vista)
         {
@@ -847,19 +815,13 @@ namespace Plataforma
             return marca != null && marca.PropertyType == typeof(bool) && marca.CanWrite ? marca : null;
         }
 
-        static bool Encendido(VisualElement vista) => vista is Switch interruptor ? interruptor.IsToggled : (bool)Marca((View)vista).GetValue(vista);
+        static bool Encendido(View vista) => (bool)Marca(vista).GetValue(vista);
 
         /// <summary>The first element under the finger that takes touches handles the tap.</summary>
         static bool Atender(VisualElement vista)
         {
             switch (vista)
             {
-                case Switch interruptor:
-                    if (interruptor.IsEnabled)
-                    {
-                        interruptor.IsToggled = !interruptor.IsToggled;
-                    }
-                    return true;
                 case View casilla when !(casilla is Layout) && Marca(casilla) != null:
                     if (casilla.IsEnabled)
                     {
