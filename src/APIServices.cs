@@ -186,9 +186,10 @@ namespace GardeRel
                         }
 
                         JToken rawDatos = null;
-                        // datos stays null when the key is absent. Every wrapper then throws on
-                        // datos.ToString(), which lands in its catch block.
+                        // An absent datos becomes a JSON null, which every wrapper reads as a null
+                        // item, keeping the server's mensaje.
                         RecordLocation.TryGetValue("datos", out rawDatos);
+                        rawDatos = rawDatos ?? JValue.CreateNull();
 
                         // datos is passed on even when success is false. The typed wrappers below
                         // parse it regardless, so callers must check the Response flag, not just
@@ -234,9 +235,10 @@ namespace GardeRel
             //Tratamos de parsear el contenido de la tupla "Datos" a un objeto personalizado, que el de tipo "Perfil_Usuario":
             try
             {
-                // If datos is missing or does not fit Perfil_Usuario, the catch overwrites any
-                // message the server or postAsyncData set with the Spanish connection message. The
-                // returned profile is then null. Every wrapper below follows this same pattern.
+                // A missing datos gives a null profile. If the request failed or datos does not fit
+                // Perfil_Usuario, the catch overwrites any message the server or postAsyncData set
+                // with the Spanish connection message. The returned profile is then null. Every
+                // wrapper below follows this same pattern.
                 Perfil_Usuario pItem = JsonConvert.DeserializeObject<Perfil_Usuario>(result.datos.ToString());
 
                 return new Tuple<Perfil_Usuario, Response>(pItem, result);

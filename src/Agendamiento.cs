@@ -653,14 +653,15 @@ namespace GardeRel
 
                     break;
 
-                // Code 406 is treated as an ended session. After login is pushed, the old root
-                // page is removed from the stack so that Back can't return to it.
+                // Code 406 is treated as an ended session. After login is pushed, the pages
+                // below it are removed from the stack so that Back can't return to them.
                 case "406":
                     await DisplayAlert("Notificación", datos.Item2.mensaje, "Aceptar");
 
                     Storage.deleteSession();
                     await Navigation.PushAsync(new Login());
-                    Navigation.RemovePage(Navigation.NavigationStack[0]);
+                    while (Navigation.NavigationStack.Count > 1)
+                        Navigation.RemovePage(Navigation.NavigationStack[0]);
                     break;
             }
 

@@ -175,10 +175,10 @@ namespace GardeRel
 
 			if (primeraVez == 1)
 			{
-			    await this.CargarBonos();
-				// The flag is only set after the await. If the page reappears while the first load
-				// is still running, a second load can start.
+				// The flag is set before the await, so a page that reappears while the first load
+				// is still running starts no second load.
 				this.primeraVez = 2;
+			    await this.CargarBonos();
 			}
 		}
 

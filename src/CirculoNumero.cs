@@ -18,7 +18,7 @@ namespace GardeRel {
             AgregarVistas();
         }
 
-        public string Number { get; set; }
+        public string Number { get => (string)GetValue(NumberProperty); set => SetValue(NumberProperty, value); }
         public static readonly BindableProperty NumberProperty =
             BindableProperty.Create("Number", typeof(string), typeof(CirculoNumero), "", BindingMode.Default, null,
                 new BindableProperty.BindingPropertyChangedDelegate(((bindable, oldValue, newValue) => ((CirculoNumero)bindable).Number = (string)newValue)));

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Essentials;
@@ -218,9 +219,10 @@ namespace GardeRel
                     // it.
                     Navigation.RemovePage(this);
                     break;
-                // Only a "400" shows the server message to the user; "900" is logged, and any
-                // other code only resets the flag, leaving the loader as it was.
+                // A "400", and any other code but "900", hides the loader and shows the message;
+                // "900" is logged.
                 case "400":
+                default:
                     gb.CargandoGeneral(loading, false, this);
                     await DisplayAlert("Notificación", respuesta.Item2.mensaje, "Aceptar");
                     break;
@@ -278,9 +280,9 @@ namespace GardeRel
                 // Set once the splash has shown, so later appearances skip it.
                 App.MostrarLaunch = 1;
             }
-            if (Device.RuntimePlatform == "iOS")
+            if (Device.RuntimePlatform == "iOS" && !Effects.OfType<StatusBarEffect>().Any())
             {
-                // On iOS an effect is added on every appearance.
+                // On iOS the effect is added on the first appearance only.
                 StatusBarEffect.SetBackgroundColor(Color.Green);
                 Effects.Add(new StatusBarEffect());
             }

@@ -216,9 +216,9 @@ namespace GardeRel
 			// Resetting to 1 makes CargarMisServicios clear the list before adding the new tab's
 			// first page.
 			this.paginacion = 1;
-		   // Unlike refresh and first appearance, paginacion stays 1 after this load. The next
-		   // scroll to the end asks for page 1 again before the counter advances.
+		   // As after refresh and first appearance, paging continues from 2.
 		   await this.CargarMisServicios("2");
+		   this.paginacion = 2;
 		}
 
 		private async void BotonActivos_Clicked(object sender, EventArgs e)
@@ -235,6 +235,7 @@ namespace GardeRel
 			
 			this.paginacion = 1;
 		   await this.CargarMisServicios("1");
+		   this.paginacion = 2;
 		}
 
 		private void ListViewMisServicios_ItemSelected(object sender, SelectedItemChangedEventArgs e)
@@ -258,12 +259,16 @@ namespace GardeRel
 			{
 				this.loadingFooterList.IsVisible = true;
 				this.NoMasDatosLista.IsVisible = false;
+				int cantidad = this.listadoMisServicios.Count;
 				await this.CargarMisServicios((this.botonActivos.BackgroundColor == gb.colorPrimario ? "1" : "2"), loadingShow: false);
 
 				this.loadingFooterList.IsVisible = false;
-				// The counter is advanced after the load, even when that load failed or returned
-				// nothing.
-				this.paginacion++;
+				// The counter is advanced only when the load added rows, so a page that failed or
+				// came back empty is asked for again.
+				if (this.listadoMisServicios.Count > cantidad)
+				{
+					this.paginacion++;
+				}
 			}
 		}
 
@@ -290,9 +295,9 @@ namespace GardeRel
 
 			base.OnAppearing();
 
-			// paginacion is 1 only before anything has loaded or after a tab switch. Returning to
-			// the page in any other state skips the fetch. The first load always uses the active
-			// state "1".
+			// paginacion is 1 only before anything has loaded, or after a cancel or rating in the
+			// detail page asked for a reload. Returning to the page in any other state skips the
+			// fetch. This load always uses the active state "1".
 			if (paginacion == 1)
 			{
 			    await  this.CargarMisServicios("1");
@@ -340,8 +345,9 @@ namespace GardeRel
 							this.listadoMisServicios.Add(item);
 						}
 
-						// The empty icon is only for an empty first page. An empty later page just
-						// means the end of the list.
+						// The empty icon is only for an empty first page. An empty later page
+						// means the end of the list and shows the end message.
+						this.NoMasDatosLista.IsVisible = dataServicios.Item1.datos_servicios.Count == 0 && this.paginacion > 1;
 						if(dataServicios.Item1.datos_servicios.Count == 0 && this.paginacion == 1)
 						{
 						  this.iconoNoData.IsVisible = true;

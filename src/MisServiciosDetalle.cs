@@ -374,14 +374,14 @@ namespace GardeRel
                 Constraint.RelativeToParent((p) => { return p.Width * 0.25; })
             );
 
-            // The body starts at 20% of the height but is as tall as the whole page, so its lower
-            // part reaches past the bottom edge.
+            // The body starts at 20% of the height and fills the remaining 80%, so it ends at the
+            // bottom edge.
             vistaPrincipal.Children.Add(
                 ScrollGeneral,
                 Constraint.RelativeToParent((p) => { return p.Width * 0.1; }),
                 Constraint.RelativeToParent((p) => { return p.Height * 0.20; }),
                 Constraint.RelativeToParent((p) => { return p.Width * 0.80; }),
-                Constraint.RelativeToParent((p) => { return p.Height; })
+                Constraint.RelativeToParent((p) => { return p.Height * 0.80; })
             );
 
             // The popup and the loading overlay are added last so they are drawn above every other
@@ -539,8 +539,8 @@ namespace GardeRel
         }
 
         /// <summary>
-        /// Each successful load adds a control per item to contenedorCategorias without clearing it
-        /// first, so coming back to this page repeats the items.
+        /// Each successful load replaces the controls in contenedorCategorias with one per item, so
+        /// coming back to this page does not repeat the items.
         /// </summary>
         private async void CargarServicios()
         {
@@ -564,6 +564,7 @@ namespace GardeRel
                         }
                         // Each item becomes one control in the horizontal scroll; an empty
                         // datos_detalle leaves the Servicio row empty.
+                        contenedorCategorias.Children.Clear();
                         foreach (var servicio in datosDetalleMisServicios.Item1.datos_detalle)
                         {
                             var servicioControlCompuesto = new ServiciosMisServicios(servicio.cantidad);

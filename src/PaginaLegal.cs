@@ -642,7 +642,7 @@ padding:0cm'><span style='mso-list:Ignore'>3.<span style='font:7.0pt 'Times New 
 color:#0A0A0A;border:none windowtext 1.0pt;mso-border-alt:none windowtext 0cm;
 padding:0cm'>Usuarios</span></b><span lang=ES-US style='font-family:'Arial',sans-serif;
 color:#0A0A0A;border:none windowtext 1.0pt;mso-border-alt:none windowtext 0cm;
-padding:0cm'>:&nbsp;Profesionales y Clientes.\<o:p></o:p></span></p>
+padding:0cm'>:&nbsp;Profesionales y Clientes.<o:p></o:p></span></p>
 
 <p class=MsoListParagraphCxSpMiddle style='margin-bottom:0cm;mso-add-space:
 auto;text-align:justify;text-justify:inter-ideograph;text-indent:-18.0pt;

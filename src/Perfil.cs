@@ -318,10 +318,10 @@ namespace GardeRel
             Datos_Click_Guardar.DIR_VIASECUNDARIA = entryViaSecundaria.entry.Text;
             Datos_Click_Guardar.TELEFONO_PRINCIPAL = entryNombreCorreoNumeroCelular.entry.Text;
             Datos_Click_Guardar.TELEFONO_SECUNDARIO = entryNumeroAlternativo.entry.Text;
-            // The city id is resolved by matching the label text against the loaded city names, so
-            // the label must hold a name from that list; if it still shows "Ciudad" or the list
-            // failed to load, FirstOrDefault returns null and reading ID_CIUDAD throws.
-            Datos_Click_Guardar.CIUDAD_ID = ciudades.FirstOrDefault(ciudad => ciudad.NOMBRE_CIUDAD.Equals(pickerCiudad.labelPicker.Text)).ID_CIUDAD;
+            // The city id is resolved by matching the label text against the loaded city names; if
+            // it still shows "Ciudad" or the list failed to load, the id is null and the field is
+            // not sent.
+            Datos_Click_Guardar.CIUDAD_ID = ciudades.FirstOrDefault(ciudad => ciudad.NOMBRE_CIUDAD.Equals(pickerCiudad.labelPicker.Text))?.ID_CIUDAD;
             // The street type is looked up by display name because the picker only holds names;
             // with no selection the id is sent as an empty string instead of throwing.
             Datos_Click_Guardar.DIRECCION_TIPOVIA_ID = calles.FirstOrDefault(elemento => elemento.nombre.Equals(pickerVia.picker.SelectedItem)) == null ? "" : calles.FirstOrDefault(elemento => elemento.nombre.Equals(pickerVia.picker.SelectedItem)).id;
@@ -476,9 +476,8 @@ namespace GardeRel
             if (popUpBuscadorCiudad.searchContacto.Text == null)
                 return;
             string keyword = popUpBuscadorCiudad.searchContacto.Text;
-            // ciudadesGlobal is set only after the profile loads, so typing before then would fail
-            // on a null source.
-            popUpBuscadorCiudad.listViewCiudades.ItemsSource = ciudadesGlobal.Where(objeto => objeto.NOMBRE_CIUDAD.ToLower().Contains(keyword.ToLower()));
+            // ciudadesGlobal is set only after the profile loads; until then the list stays empty.
+            popUpBuscadorCiudad.listViewCiudades.ItemsSource = ciudadesGlobal?.Where(objeto => objeto.NOMBRE_CIUDAD.ToLower().Contains(keyword.ToLower()));
         }
 
         private async void TapCambioDeImagen_Tapped(object sender, EventArgs e)
@@ -607,26 +606,26 @@ namespace GardeRel
                         entryNumero.entry.Text = respuestaServidor.Item1.datos_usuario.DIR_NUMERO;
                         entryNumeroAlternativo.entry.Text = respuestaServidor.Item1.datos_usuario.TELEFONO_SECUNDARIO;
                         editorOpcional.Text = respuestaServidor.Item1.datos_usuario.DIR_ESPECIFICACION;
-                        // Assumes the user's CIUDAD_ID is present in the returned city list; a
-                        // missing match makes FirstOrDefault return null and the property read
-                        // throws.
-                        pickerCiudad.labelPicker.Text = ciudades.FirstOrDefault(ciudad => ciudad.ID_CIUDAD == respuestaServidor.Item1.datos_usuario.CIUDAD_ID).NOMBRE_CIUDAD;
+                        // A CIUDAD_ID missing from the returned city list leaves the label as it
+                        // was.
+                        pickerCiudad.labelPicker.Text = ciudades.FirstOrDefault(ciudad => ciudad.ID_CIUDAD == respuestaServidor.Item1.datos_usuario.CIUDAD_ID)?.NOMBRE_CIUDAD ?? pickerCiudad.labelPicker.Text;
                         // A street type id of "0" means none was stored, so the picker is left
-                        // unselected; any other id must exist in calles, which is why CargarCalles
-                        // runs before this.
+                        // unselected; any other id is looked up in calles, which is why CargarCalles
+                        // runs before this, and an id missing from it leaves the picker unselected.
                         if (!(respuestaServidor.Item1.datos_usuario.DIRECCION_TIPOVIA_ID.Equals("0")))
-                            pickerVia.picker.SelectedItem = calles.FirstOrDefault(elemento => elemento.id == respuestaServidor.Item1.datos_usuario.DIRECCION_TIPOVIA_ID).nombre;
+                            pickerVia.picker.SelectedItem = calles.FirstOrDefault(elemento => elemento.id == respuestaServidor.Item1.datos_usuario.DIRECCION_TIPOVIA_ID)?.nombre;
                         avatar.Source = respuestaServidor.Item1.datos_usuario.URL_IMAGEN == null || respuestaServidor.Item1.datos_usuario.URL_IMAGEN.Equals("") ? Imagenes.Icono_Logo_IxraNix : respuestaServidor.Item1.datos_usuario.URL_IMAGEN;
                     }
                     break;
 
                 // Code 405 ends the session: the stored session is deleted, Login is pushed and
-                // then the root page removed so back navigation cannot return here.
+                // then the pages below it removed so back navigation cannot return here.
                 case "405":
                     await DisplayAlert("Notificación", respuestaServidor.Item2.mensaje, "Aceptar");
                     Storage.deleteSession();
                     await Navigation.PushAsync(new Login());
-                    Navigation.RemovePage(Navigation.NavigationStack[0]);
+                    while (Navigation.NavigationStack.Count > 1)
+                        Navigation.RemovePage(Navigation.NavigationStack[0]);
                     break;
 
                 case "900":

@@ -238,10 +238,10 @@ namespace GardeRel
                     await DisplayAlert("Notificación", datosPuntosGo.Item2.mensaje, "Aceptar");
                     Storage.deleteSession();
                     await Navigation.PushAsync(new Login());
-                    // Login is pushed first and then the bottom page of the stack is removed. This
-                    // keeps the stack from ever being empty, and Back cannot return to the removed
-                    // root.
-                    Navigation.RemovePage(Navigation.NavigationStack[0]);
+                    // Login is pushed first and then every page below it is removed. This keeps the
+                    // stack from ever being empty, and Back cannot return to the removed pages.
+                    while (Navigation.NavigationStack.Count > 1)
+                        Navigation.RemovePage(Navigation.NavigationStack[0]);
                     break;
             }
 

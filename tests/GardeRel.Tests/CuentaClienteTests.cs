@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace GardeRel.Tests
@@ -90,6 +91,28 @@ namespace GardeRel.Tests
         }
 
         [Fact]
+        public void PerfilSinCiudadNiCalleConocidasOSinBackend()
+        {
+            using (var backend = new Backend(semilla => { semilla["usuarios"][0]["ciudadId"] = "99"; semilla["usuarios"][0]["tipoViaId"] = "9"; }))
+            using (var telefono = new Telefono())
+            {
+                telefono.GuardarSesion(Telefono.Ana);
+                var salida = telefono.Correr(backend.Api, "tocar Continuar", "menu", "tocar Mi perfil", "tocar Guardar");
+                Assert.Contains("[Barrio: Chapinero]\n[Número de teléfono alternativo: ]", Telefono.Tras(salida, "tocar Mi perfil"));
+                Assert.Contains("!! Notificación: Tu perfil fue actualizado", Telefono.Ultima(salida));
+                Assert.DoesNotContain("(error de la app", salida);
+            }
+            using (var telefono = new Telefono())
+            {
+                telefono.GuardarSesion(Telefono.Ana);
+                var salida = telefono.Correr(Telefono.SinServidor, "tocar Continuar", "menu", "tocar Mi perfil", "tocar Ciudad",
+                    "escribir Buscar ciudad ... = bo", "tocar Icono_Cerrar", "tocar Guardar");
+                Assert.Contains("Guardar", Telefono.Ultima(salida));
+                Assert.DoesNotContain("(error de la app", salida);
+            }
+        }
+
+        [Fact]
         public void CambiarPassword()
         {
             using (var backend = new Backend())
@@ -149,8 +172,10 @@ namespace GardeRel.Tests
             }
         }
     
-        [Fact]
-        public void SesionTerminadaAlPedirHorarios()
+        [Theory]
+        [InlineData("tocar Laura Estilos")]
+        [InlineData("tocar Laura Estilos", "tocar Continuar", "tocar Solicitar servicio", "tocar IconoPlus", "tocar FINALIZAR SOLICITUD ($35,000)", Telefono.Pausa, "tocar 00:00")]
+        public void SesionTerminadaAlPedirHorarios(params string[] hastaHorarios)
         {
             using (var telefono = new Telefono())
             {
@@ -159,14 +184,16 @@ namespace GardeRel.Tests
                 Backend otro = null;
                 try
                 {
-                    // The backend starts again without the first professional once the list shows it.
+                    // The backend starts again without the first professional before the last step
+                    // that asks for its slots: from the list, or from the booking page.
+                    var pasos = hastaHorarios.Length == 1 ? new[] { Telefono.Pausa, hastaHorarios[0] } : hastaHorarios;
                     var salida = telefono.CorrerConPausa(backend.Api, () =>
                     {
                         backend.Dispose();
                         otro = new Backend(semilla => semilla["profesionales"].AsArray().RemoveAt(0), backend.Puerto);
-                    }, "tocar Continuar", Telefono.Pausa, "tocar Laura Estilos", "tocar Aceptar");
-                    Assert.Contains("!! Notificación: Tu sesión ha finalizado, inicia sesión de nuevo", Telefono.Tras(salida, "tocar Laura Estilos"));
-                    Assert.Contains("[Correo electrónico: ]", Telefono.Ultima(salida));
+                    }, new[] { "tocar Continuar" }.Concat(pasos).Concat(new[] { "tocar Aceptar", "atras" }).ToArray());
+                    Assert.Contains("!! Notificación: Tu sesión ha finalizado, inicia sesión de nuevo", Telefono.Tras(salida, pasos[pasos.Length - 1]));
+                    Assert.Contains("(atrás: la app pasa a segundo plano)\n===  ===\n[Correo electrónico: ]", Telefono.Tras(salida, "atras"));
                     Assert.False(telefono.HaySesion);
                 }
                 finally

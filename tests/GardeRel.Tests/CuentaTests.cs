@@ -21,6 +21,47 @@ namespace GardeRel.Tests
         }
 
         [Fact]
+        public void IniciarSesionSinBackendOSinDatosMuestraElMensaje()
+        {
+            string[] comandos = { "escribir Correo electrónico = ana@correo.com", "escribir Contraseña = clave1234", "tocar Iniciar" };
+            using (var telefono = new Telefono())
+            {
+                var pantalla = Telefono.Ultima(telefono.Correr(Telefono.SinServidor, comandos));
+                Assert.Contains("!! Notificación: Hubo un error al conectarse al servidor", pantalla);
+                Assert.DoesNotContain("(cargando…)", pantalla);
+            }
+            // A backend whose failure reply has a message and no datos.
+            var escucha = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            escucha.Start();
+            int puerto = ((System.Net.IPEndPoint)escucha.LocalEndpoint).Port;
+            escucha.Stop();
+            using (var servidor = new System.Net.HttpListener())
+            using (var telefono = new Telefono())
+            {
+                servidor.Prefixes.Add("http://127.0.0.1:" + puerto + "/");
+                servidor.Start();
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    var respuesta = System.Text.Encoding.UTF8.GetBytes("{\"success\":\"0\",\"codigoRespuesta\":\"400\",\"mensaje\":\"Tu cuenta está suspendida\"}");
+                    while (servidor.IsListening)
+                    {
+                        try
+                        {
+                            var contexto = servidor.GetContext();
+                            contexto.Response.OutputStream.Write(respuesta);
+                            contexto.Response.Close();
+                        }
+                        catch (System.Exception) when (!servidor.IsListening)
+                        {
+                        }
+                    }
+                });
+                var salida = telefono.Correr("http://127.0.0.1:" + puerto + "/api/", comandos);
+                Assert.Contains("!! Notificación: Tu cuenta está suspendida", Telefono.Ultima(salida));
+            }
+        }
+
+        [Fact]
         public void Registrarse()
         {
             using (var backend = new Backend())
