@@ -934,13 +934,13 @@ namespace GardeRel
                 case "202":
 
                     calles.Clear();
+                    pickerVia.picker.Items.Clear();
 
                     foreach (TiposCalles itemTipoVia in datos.Item1)
                     {
                         calles.Add(itemTipoVia);
-                        // Picker items are only added here, never cleared, while the calles
-                        // collection is cleared first. Each reload therefore appends the names
-                        // again to the picker list.
+                        // Both the calles collection and the picker items are cleared first, so a
+                        // reload does not repeat the names in the picker list.
                         pickerVia.picker.Items.Add(itemTipoVia.nombre);
                     }
                     break;

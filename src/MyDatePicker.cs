@@ -30,9 +30,9 @@ namespace GardeRel
 
         /// <summary>
         /// Null means no date chosen yet, and the picker then shows a placeholder. TwoWay writes
-        /// picked dates back to the binding.
+        /// picked dates back to the binding, and a value the binding sets refreshes the display.
         /// </summary>
-        public static readonly BindableProperty NullableDateProperty = BindableProperty.Create<MyDatePicker, DateTime?>(p => p.NullableDate, null, BindingMode.TwoWay);
+        public static readonly BindableProperty NullableDateProperty = BindableProperty.Create<MyDatePicker, DateTime?>(p => p.NullableDate, null, BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) => ((MyDatePicker)bindable).UpdateDate());
         public DateTime? NullableDate
         {
             get { return (DateTime?)GetValue(NullableDateProperty); }
@@ -55,8 +55,9 @@ namespace GardeRel
             }
             else
             {
-                // Keeps the current Format so it can be put back once a date is set.
-                _format = Format;
+                // Keeps the first Format so it can be put back once a date is set; a later call
+                // would only find the placeholder.
+                _format = _format ?? Format;
                 Format = "pick ...";
             }
         }

@@ -8,7 +8,7 @@ namespace GardeRel {
     /// </summary>
     public class NativeImage : Image {
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(propertyName: nameof(Command), returnType: typeof(ICommand), declaringType: typeof(NativeImage));
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(propertyName: nameof(Command), returnType: typeof(object), declaringType: typeof(NativeImage));
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(propertyName: nameof(CommandParameter), returnType: typeof(object), declaringType: typeof(NativeImage));
         public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
         public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
 

@@ -180,6 +180,7 @@ namespace GardeRel
             var btnCerrar = CargarBarberias(true);
             var animacion = paginaFiltros.FadeTo(0, 400, Easing.Linear);
             await btnCerrar;
+            paginacion = 2;
             await animacion;
             paginaFiltros.IsVisible = false;
             paginaFiltros.searchContacto.Text = string.Empty;
@@ -366,10 +367,11 @@ namespace GardeRel
             paginaFiltros.IsVisible = true;
             paginacion = 1;
             // The reload and the fade-out run at the same time. Both are awaited before the
-            // overlay is hidden and its search text is reset.
+            // overlay is hidden and its search text is reset; paging then continues from 2.
             var dataFiltros = CargarBarberias(true);
             var animacion = paginaFiltros.FadeTo(0, 400, Easing.Linear);
             await dataFiltros;
+            paginacion = 2;
             await animacion;
             paginaFiltros.IsVisible = false;
             paginaFiltros.searchContacto.Text = string.Empty;
@@ -431,9 +433,8 @@ namespace GardeRel
                     lbl = (view as Label);
             }
 
-            // The field filtro holds "filtro" until an option is chosen or the filter is cleared,
-            // and list loads made in between send that value.
-            filtro = "filtro";
+            // The options are asked for with filtro "filtro"; the field filtro keeps the active
+            // filter, so list loads made while the overlay is open still send it.
             string filtro2 = "";
             // These cases must match the texts given to the selectors in CrearVistas. Any other
             // text leaves filtroSeleccionado unchanged and sends an empty filter value.
@@ -458,7 +459,7 @@ namespace GardeRel
             // The options are requested before the overlay fades in, so it appears already filled.
             // It is made visible first, at its current opacity, so the fade has something to
             // animate.
-            var filtroConsulta = ConsultarFiltro(filtro, filtro2);
+            var filtroConsulta = ConsultarFiltro("filtro", filtro2);
 
             await filtroConsulta;
             await paginaFiltros.FadeTo(1, 400, Easing.Linear);
@@ -517,8 +518,8 @@ namespace GardeRel
 
         /// <summary>
         /// Infinite scroll. When the last card becomes visible, the next page is loaded. paginacion
-        /// is incremented only after the load finishes, so each request uses the number prepared by
-        /// the previous one. isLoading stops the same page from being requested again while one
+        /// is incremented only after a load that added cards finishes, so each request uses the
+        /// number prepared by the previous one. isLoading stops the same page from being requested again while one
         /// request is still running.
         /// </summary>
         async void ListviewBarberos_ItemAppearing(object sender, ItemVisibilityEventArgs e)
@@ -534,9 +535,13 @@ namespace GardeRel
             {
                 loadingFooterList.IsVisible = true;
                 NoMasDatosLista.IsVisible = false;
+                int cantidad = listaBarberosEstilistas.Count;
                 await CargarBarberias(false);
                 loadingFooterList.IsVisible = false;
-                paginacion++;
+                // Only a load that added cards moves on, so a failed or empty page is asked for
+                // again.
+                if (listaBarberosEstilistas.Count > cantidad)
+                    paginacion++;
             }
         }
 
@@ -625,6 +630,7 @@ namespace GardeRel
 
             if (dataResponse == null)
             {
+                isLoading = false;
                 gb.CargandoGeneral(this.loading, false, this);
                 return;
             }
@@ -635,6 +641,7 @@ namespace GardeRel
 
                     if (dataResponse.Item1.datos_barberias == null)
                     {
+                        isLoading = false;
                         gb.CargandoGeneral(this.loading, false, this);
                         return;
                     };
@@ -694,7 +701,9 @@ namespace GardeRel
 
 
                     // The empty-state icon appears only when the first page is empty. An empty
-                    // later page just means the end of the list and keeps the icon hidden.
+                    // later page means the end of the list: it keeps the icon hidden and shows the
+                    // end message.
+                    NoMasDatosLista.IsVisible = dataResponse.Item1.datos_barberias.Count == 0 && paginacion > 1;
                     if (dataResponse.Item1.datos_barberias.Count == 0 && paginacion == 1)
                     {
                         iconoNoData.IsVisible = true;
