@@ -519,8 +519,8 @@ namespace GardeRel
         /// <summary>
         /// Infinite scroll. When the last card becomes visible, the next page is loaded. paginacion
         /// is incremented only after a load that added cards finishes, so each request uses the
-        /// number prepared by the previous one. isLoading stops the same page from being requested again while one
-        /// request is still running.
+        /// number prepared by the previous one. isLoading stops the same page from being requested
+        /// again while one request is still running.
         /// </summary>
         async void ListviewBarberos_ItemAppearing(object sender, ItemVisibilityEventArgs e)
         {
