@@ -28,14 +28,7 @@ namespace GardeRel.Tests
         /// <summary>Starts the backend on a free port, or on the given one (to replace a stopped backend).</summary>
         public Backend(Action<JsonNode> cambiarSemilla = null, int puerto = 0)
         {
-            if (puerto == 0)
-            {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                puerto = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
-            }
-            Puerto = puerto;
+            Puerto = puerto = puerto == 0 ? PuertoLibre() : puerto;
             string dll = Telefono.Compilado("stubs/Servidor");
             string argumentos = "\"" + dll + "\" --urls http://127.0.0.1:" + puerto;
             if (cambiarSemilla != null)
@@ -65,6 +58,16 @@ namespace GardeRel.Tests
                     Thread.Sleep(100);
                 }
             }
+        }
+
+        /// <summary>A free 127.0.0.1 port.</summary>
+        public static int PuertoLibre()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int puerto = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return puerto;
         }
 
         /// <summary>Books a slot for the seed's user the way the app sends it (gs2-3), for tests that need bookings.</summary>

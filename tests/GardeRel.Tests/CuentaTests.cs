@@ -31,10 +31,7 @@ namespace GardeRel.Tests
                 Assert.DoesNotContain("(cargando…)", pantalla);
             }
             // A backend whose failure reply has a message and no datos.
-            var escucha = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            escucha.Start();
-            int puerto = ((System.Net.IPEndPoint)escucha.LocalEndpoint).Port;
-            escucha.Stop();
+            int puerto = Backend.PuertoLibre();
             using (var servidor = new System.Net.HttpListener())
             using (var telefono = new Telefono())
             {
