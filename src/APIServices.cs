@@ -984,9 +984,6 @@ namespace GardeRel
             return new Tuple<VersionApp, Response>(null, result);
         }
 
-
-        //4) Mis puntos Go.	/ gs4-0
-
         //Metodo que nos permite traer la lista de mis puntos go, pasándole un parámetro:
         public async static Task<Tuple<TarjetasPuntosGo, Response>> TraerListaDePuntos(String idCliente)
         {

@@ -465,11 +465,6 @@ namespace GardeRel
             StackGeneral.Children.Add(contenedorPagoSeccionDos);
             StackGeneral.Children.Add(botonConfirmar);
 
-            if (Device.RuntimePlatform == "iOS")
-            {
-                _ = gb.deviceCarrierSpacing;
-            }
-
             vistaGeneral.Children.Add(
                 scrollGeneral,
             Constraint.RelativeToParent((RelativeLayout p) =>

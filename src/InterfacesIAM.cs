@@ -127,14 +127,6 @@ namespace GardeRel
 
 
 
-            // This value is computed but the relative constraints below never use it.
-            double deviceCarrierSpacing = 0;
-
-            if (Device.RuntimePlatform == "iOS")
-            {
-                deviceCarrierSpacing = gb.deviceCarrierSpacing;
-            }          
-
             // The white card covers 90% of the width and 81% of the height. For example, on a
             // 400-wide parent it starts at x = 20 and is 360 wide.
             Children.Add(boxViewContenedor,
@@ -404,10 +396,6 @@ namespace GardeRel
                 // returns early because another animation is running, the fields are still cleared
                 // while the popup stays visible.
                 await OutChangePassword();
-
-                 var pageActual = Parent.Parent as Ajustes;
-
-                    
 
                     entryPasswordActual.entry.Text = string.Empty;
                     entryPasswordNuevo.entry.Text = string.Empty;

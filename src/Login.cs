@@ -117,10 +117,6 @@ namespace GardeRel
         }
         void AgregarVistas()
         {
-            if (Device.RuntimePlatform == "iOS")
-            {
-                double iPhoneXSpacing = gb.deviceCarrierSpacing;
-            }
             stackLabels.Children.Add(labelOlvidastePassword);
             stackLabels.Children.Add(labelRegistrate);
             StackGeneralEntriesLabels.Children.Add(imagenLogoGardeRel);

@@ -319,11 +319,6 @@ namespace GardeRel
         }
         public void AgregarVistas()
         {
-            if (Device.RuntimePlatform == Device.iOS)
-            {
-                var deviceCarrierSpacing = gb.deviceCarrierSpacing;
-            }
-
             contenedorGeneralPuntaje.Children.Add(iconoEstrellaLlena);
             contenedorGeneralPuntaje.Children.Add(labelPuntaje);
             contenedorVerticalPuntaje.Children.Add(contenedorGeneralPuntaje);

@@ -187,8 +187,6 @@ namespace GardeRel
         }
         public void AgregarVistas()
         {
-            if (Device.RuntimePlatform == "iOS") { double StatusBarHeigth = gb.deviceCarrierSpacing; };
-
             #region ContenedorCategorias
             contenedorCategorias.Children.Add(selectorCategoriasGenero);
             contenedorCategorias.Children.Add(selectorCategoriasServicio);

@@ -1144,9 +1144,6 @@ uso correcto o incorrecto de la Aplicación o el Servicio.</span></p>
     /// </summary>
     void AgregarVistas()
     {
-        if(Device.RuntimePlatform=="iOS"){
-            var ios = gb.deviceCarrierSpacing;
-        }
         // The four constraints are x, y, width and height, in that order, each computed from the
         // parent. Pinning x and y to 0 and copying the parent's width and height makes the web
         // view cover the whole layout. On a 360 by 640 parent its frame becomes 0, 0, 360, 640.

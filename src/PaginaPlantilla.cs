@@ -22,10 +22,6 @@ namespace GardeRel
         }
         void AgregarVistas()
         {
-            if (Device.RuntimePlatform == "iOS")
-            {
-                double iPhoneXSpacing = gb.deviceCarrierSpacing;
-            }
             Content = vistaActividades;
         }
         void AgregarEventosControles()

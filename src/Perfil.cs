@@ -402,11 +402,6 @@ namespace GardeRel
             vistaStackGeneral.Children.Add(botonGardeRel);
 
             avatar.GestureRecognizers.Add(tapCambioDeImagen);
-            if (Device.RuntimePlatform == "iOS")
-            {
-                _ = gb.deviceCarrierSpacing;
-            }
-
             // The form takes 84% of the width, starting at 8%, which leaves an equal 8% margin on
             // each side.
             vistaPrincipal.Children.Add(

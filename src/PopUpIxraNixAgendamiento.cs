@@ -200,13 +200,6 @@ namespace GardeRel
             contenedorTextos.Children.Add(labelTextoPopUp);
             contenedorTextos.Children.Add(botonAceptar);
 
-            int correccionMovilVenezuela = 0;
-
-            if (Device.RuntimePlatform == "iOS" && gb.deviceCarrierSpacing > 0)
-            {
-                correccionMovilVenezuela = 15;
-            }
-
             // All positions are fractions of this layout's size, so the dialog scales with the
             // screen. For a 400x800 parent the box is at x 10.4, y 180, with size 376x440.
             Children.Add(boxViewContenedor,

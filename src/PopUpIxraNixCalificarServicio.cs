@@ -169,13 +169,6 @@ namespace GardeRel
             contenedorTextos.Children.Add(observacionAdicional);
             contenedorTextos.Children.Add(stackHorizontal);
 
-            int correccionMovilVenezuela = 0;
-
-            if (Device.RuntimePlatform == "iOS" && gb.deviceCarrierSpacing > 0)
-            {
-                correccionMovilVenezuela = 15;
-            }
-
             Children.Add(boxViewContenedor,
             Constraint.RelativeToParent((p) =>
             {

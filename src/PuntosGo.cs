@@ -88,10 +88,6 @@ namespace GardeRel
 
         void AgregarVistas()
         {
-            double spacingSP = 0;
-            if(Device.RuntimePlatform == "iOS")
-                spacingSP = gb.deviceCarrierSpacing;
-
             // Balance banner across the full width, 7.3% of the height. The list starts at 9%, so
             // there is a small gap under the banner.
             vistaPuntosGo.Children.Add(

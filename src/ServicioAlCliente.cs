@@ -186,10 +186,6 @@ namespace GardeRel
 
             vistaStackGeneral.Children.Add(contenedorUno);
 
-            double spacingSP = 0;
-            if(Device.RuntimePlatform == "iOS")
-                spacingSP = gb.deviceCarrierSpacing;
-
             // Centered column 64% of the width, starting 22% down. For example, a width of 400
             // gives x 72 and width 256. No height constraint is given, so the column takes its
             // content's height.

@@ -74,10 +74,6 @@ namespace GardeRel
         }
         void AgregarVistas()
         {
-            if (Device.RuntimePlatform == "iOS")
-            {
-                double iPhoneXSpacing = gb.deviceCarrierSpacing;
-            }
             // The list takes 3% to 92.7% of the height (0.030 + 0.897), and the button fills the
             // last 7.3%, so the two meet without overlap.
             vistaServicios.Children.Add

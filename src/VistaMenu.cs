@@ -142,12 +142,6 @@ namespace GardeRel
 
         private void AgregarVistas() 
         {
-            if (Device.RuntimePlatform == "iOS") 
-            {
-                _ = gb.deviceCarrierSpacing;
-            }
-
-
             // The tap recognizer is attached to the label because a Label raises no tap event of
             // its own.
             labelCerrarSesion.GestureRecognizers.Add(tapCerrarSession);
