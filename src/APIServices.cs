@@ -77,10 +77,10 @@ namespace GardeRel
         /// </summary>
         public static bool checkSuccess(JObject jsonObj)
         {
-            JToken rawSucceess;
-            if (jsonObj.TryGetValue("success", out rawSucceess))
+            JToken rawSuccess;
+            if (jsonObj.TryGetValue("success", out rawSuccess))
             {
-                if (rawSucceess.Value<string>().ToString() == "1")
+                if (rawSuccess.Value<string>().ToString() == "1")
                 {
                     return true;
                 }
@@ -159,12 +159,12 @@ namespace GardeRel
                         // generic message below.
                         var response = await httpClient.PostAsync(url, formData);
                         var stringResponse = await response.Content.ReadAsStringAsync();
-                        var RecordLocation = JsonConvert.DeserializeObject<JObject>(stringResponse);
+                        var jsonResponse = JsonConvert.DeserializeObject<JObject>(stringResponse);
 
                         // isSuccessful depends only on the "success" key, never on the HTTP
                         // status.
                         var isSuccessful = false;
-                        if (checkSuccess(RecordLocation))
+                        if (checkSuccess(jsonResponse))
                         {
                             isSuccessful = true;
                         }
@@ -173,14 +173,14 @@ namespace GardeRel
                         // mensaje below.
                         var codRespuesta = "";
                         JToken resultCodigo;
-                        if (RecordLocation.TryGetValue("codigoRespuesta", out resultCodigo))
+                        if (jsonResponse.TryGetValue("codigoRespuesta", out resultCodigo))
                         {
                             codRespuesta = resultCodigo.Value<string>();
                         }
                         
                         var mensaje = "";
                         JToken resultMensaje;
-                        if (RecordLocation.TryGetValue("mensaje", out resultMensaje))
+                        if (jsonResponse.TryGetValue("mensaje", out resultMensaje))
                         {
                             mensaje = resultMensaje.Value<string>();
                         }
@@ -188,7 +188,7 @@ namespace GardeRel
                         JToken rawDatos = null;
                         // An absent datos becomes a JSON null, which every wrapper reads as a null
                         // item, keeping the server's mensaje.
-                        RecordLocation.TryGetValue("datos", out rawDatos);
+                        jsonResponse.TryGetValue("datos", out rawDatos);
                         rawDatos = rawDatos ?? JValue.CreateNull();
 
                         // datos is passed on even when success is false. The typed wrappers below

@@ -23,7 +23,7 @@ namespace GardeRel
         PikerIxranix pickerVia;
         EntryBarber entryViaPrincipal, entryViaSecundaria, entryNumero, entryContacto;
         Label labelNumeral, labelLinea, labelEditor, labelEditorPeticionEspecial, labelTituloFecha, labelDireccion, labelTelefono;
-        MyEditor editorPeticionEspecial, editorPeticionAdicional;
+        MyEditor editorEspecificacion, editorPeticionEspecial;
         bool isLoading;
         GSLoading loading;
         BoxView boxEntryPagos;
@@ -197,7 +197,7 @@ namespace GardeRel
                 Margin = 0
             };
 
-            editorPeticionEspecial = new MyEditor()
+            editorEspecificacion = new MyEditor()
             {
                 Text = "",
                 Placeholder = "(opcional)",
@@ -220,7 +220,7 @@ namespace GardeRel
                 HorizontalTextAlignment = TextAlignment.Center,
             };
 
-            editorPeticionAdicional = new MyEditor()
+            editorPeticionEspecial = new MyEditor()
             {
                 Text = "",
                 Placeholder = "(opcional)",
@@ -437,10 +437,10 @@ namespace GardeRel
             stackDireccion.Children.Add(contenedorHorizontalDireccion);
 
             contenedorEditor.Children.Add(labelEditor);
-            contenedorEditor.Children.Add(editorPeticionEspecial);
+            contenedorEditor.Children.Add(editorEspecificacion);
 
             contenedorEditorPeticionEspecial.Children.Add(labelEditorPeticionEspecial);
-            contenedorEditorPeticionEspecial.Children.Add(editorPeticionAdicional);
+            contenedorEditorPeticionEspecial.Children.Add(editorPeticionEspecial);
 
             stackBotones.Children.Add(botonEfectivo);
             stackBotones.Children.Add(botonTarjeta);
@@ -807,7 +807,7 @@ namespace GardeRel
             string total = gb.UnParsearDinero(textoEntryValorTotal.entry.Text);
             // A value of "0" means no voucher owner or voucher, and it is sent as an empty string
             // instead.
-            string recargo_final = idBarberoBonoGlobal.Equals("0") ? string.Empty : idBarberoBonoGlobal;
+            string barberos_bonos_id = idBarberoBonoGlobal.Equals("0") ? string.Empty : idBarberoBonoGlobal;
             string bono = valorBonoGlobal.Equals("0") ? string.Empty : valorBonoGlobal;
             // The date is sent in ISO format, yyyy-MM-dd, while the summary shows a Spanish long
             // date in the es-CO culture.
@@ -821,17 +821,17 @@ namespace GardeRel
             string via_principal = entryViaPrincipal.entry.Text;
             string via_secundaria = entryViaSecundaria.entry.Text;
             string numero = entryNumero.entry.Text;
-            string direccion_texto = editorPeticionEspecial.Text;
+            string direccion_texto = editorEspecificacion.Text;
             string telefono = entryContacto.entry.Text;
-            string comentario = editorPeticionAdicional.Text;
+            string comentario = editorPeticionEspecial.Text;
             // Only cash is sent, since card payment only shows a notice.
             string metodo_pago =  "1";
             // The surcharge is read from its display field, so it is whatever the last
             // recalculation put there.
-            string valorRecargoDominicaFestivo = gb.UnParsearDinero(textoEntryPorHorario.entry.Text);
+            string recargo_horario = gb.UnParsearDinero(textoEntryPorHorario.entry.Text);
             isLoading = true;
             gb.CargandoGeneral(loading, true, this, true);
-            Tuple<DatosAgendamientos, Response> datos = await APIServices.GuardarAgendamiento(cliente, estilista, valorRecargoDominicaFestivo, servicios, total, recargo_final, bono, fechaServicioSolicitadoTomar, hora, tipoDeVia, via_principal, via_secundaria, numero, direccion_texto, telefono, comentario, metodo_pago, subtotal);
+            Tuple<DatosAgendamientos, Response> datos = await APIServices.GuardarAgendamiento(cliente, estilista, recargo_horario, servicios, total, barberos_bonos_id, bono, fechaServicioSolicitadoTomar, hora, tipoDeVia, via_principal, via_secundaria, numero, direccion_texto, telefono, comentario, metodo_pago, subtotal);
 
             // A null response means the request itself failed; the loader is hidden and the user
             // gets no message.
@@ -910,7 +910,7 @@ namespace GardeRel
             entryViaPrincipal.entry.Text = App.usuario.DIR_VIAPRINCIPAL;
             entryViaSecundaria.entry.Text = App.usuario.DIR_VIASECUNDARIA;
             entryNumero.entry.Text = App.usuario.DIR_NUMERO;
-            editorPeticionEspecial.Text = App.usuario.DIR_ESPECIFICACION;
+            editorEspecificacion.Text = App.usuario.DIR_ESPECIFICACION;
             entryContacto.entry.Text = App.usuario.TELEFONO_PRINCIPAL;
         }
 

@@ -8,7 +8,7 @@ namespace GardeRel {
     /// need that property or the rows show empty.
     /// </summary>
     public class BuscarCiudad : StackLayout{
-        public MySearchBar searchContacto;
+        public MySearchBar barraBusqueda;
         public ListView listViewCiudades;
         public ImageButton iconoCerrar;
         public TapGestureRecognizer gestoCerrar;
@@ -27,10 +27,10 @@ namespace GardeRel {
             };
             // Clearing the selection raises ItemSelected again with a null item, so any other
             // ItemSelected handler gets that second call too.
-            listViewCiudades.ItemSelected += ListaContectos_ItemSelected;
+            listViewCiudades.ItemSelected += ListViewCiudades_ItemSelected;
             gestoCerrar.Tapped += GestoCerrar_Tapped; ;
 
-            searchContacto = new MySearchBar() {
+            barraBusqueda = new MySearchBar() {
                 
                 Placeholder = "Buscar ciudad ...",
                 PlaceholderColor = gb.colorPrimario,
@@ -57,7 +57,7 @@ namespace GardeRel {
 
             // The add order sets the layout from top to bottom: close icon, search bar, results.
             Children.Add(iconoCerrar);
-            Children.Add(searchContacto);
+            Children.Add(barraBusqueda);
             Children.Add(listViewCiudades);
 
         }
@@ -70,7 +70,7 @@ namespace GardeRel {
             await this.FadeTo(0, 400, Easing.Linear);
             this.IsVisible = false;
         }
-        void ListaContectos_ItemSelected(object sender, SelectedItemChangedEventArgs e) {
+        void ListViewCiudades_ItemSelected(object sender, SelectedItemChangedEventArgs e) {
             ((ListView)sender).SelectedItem = null; //de este modo se resetea cada vez que se ejecuta un click.
         }
     }

@@ -8,7 +8,7 @@ namespace GardeRel {
     /// that property show empty rows.
     /// </summary>
     public class BuscarVista : StackLayout{
-        public MySearchBar searchContacto;
+        public MySearchBar barraBusqueda;
         public ListView listaCategoria;
         public ImageButton iconoCerrar;
         public TapGestureRecognizer gestoCerrar;
@@ -27,10 +27,10 @@ namespace GardeRel {
             };
             // Clearing the selection raises ItemSelected again with a null item, so other
             // ItemSelected handlers get that second call too.
-            listaCategoria.ItemSelected += ListaContectos_ItemSelected;
+            listaCategoria.ItemSelected += ListaCategoria_ItemSelected;
             gestoCerrar.Tapped += GestoCerrar_Tapped; ;
 
-            searchContacto = new MySearchBar() {
+            barraBusqueda = new MySearchBar() {
                 
                 Placeholder = "Buscar nombre ...",
                 PlaceholderColor = gb.colorPrimario,
@@ -55,7 +55,7 @@ namespace GardeRel {
             IsVisible = false;
 
             Children.Add(iconoCerrar);
-            Children.Add(searchContacto);
+            Children.Add(barraBusqueda);
             Children.Add(listaCategoria);
 
         }
@@ -68,7 +68,7 @@ namespace GardeRel {
             await this.FadeTo(0, 400, Easing.Linear);
             this.IsVisible = false;
         }
-        void ListaContectos_ItemSelected(object sender, SelectedItemChangedEventArgs e) {
+        void ListaCategoria_ItemSelected(object sender, SelectedItemChangedEventArgs e) {
             ((ListView)sender).SelectedItem = null; //de este modo se resetea cada vez que se ejecuta un click.
         }
     }

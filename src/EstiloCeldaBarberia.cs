@@ -226,20 +226,20 @@ namespace GardeRel
                 gb.CargandoGeneral(paginaActual.loading, true, paginaActual, true);
 
                 // A null result only hides the loading indicator. No message is shown.
-                var reference = await APIServices.TraerHorariosDisponiblesProfesionales(labelId.Text);
-                if (reference == null)
+                var datos = await APIServices.TraerHorariosDisponiblesProfesionales(labelId.Text);
+                if (datos == null)
                 {
                     gb.CargandoGeneral(paginaActual.loading, false, paginaActual, true);
                     return;
                 }
                 // Response codes are compared as strings. Any code other than 202 or 406 just
                 // falls through to hide the loading indicator.
-                switch (reference.Item2.codigoRespuesta)
+                switch (datos.Item2.codigoRespuesta)
                 {
                     case "202":
                         // A null schedule list returns without touching the popup. An empty list
                         // still opens it, showing the no-data view.
-                        if (reference.Item1.datos_horarios == null)
+                        if (datos.Item1.datos_horarios == null)
                         {
                             gb.CargandoGeneral(paginaActual.loading, false, paginaActual, true);
                             return;
@@ -247,11 +247,11 @@ namespace GardeRel
                         // Cleared first so slots from a previously tapped shop do not stay in the
                         // list.
                         paginaActual.popUpAgendamientos.listaHorarios.Clear();
-                        foreach (var projection in reference.Item1.datos_horarios)
+                        foreach (var datosHorarios in datos.Item1.datos_horarios)
                         {
-                            paginaActual.popUpAgendamientos.listaHorarios.Add(projection);
+                            paginaActual.popUpAgendamientos.listaHorarios.Add(datosHorarios);
                         }
-                        if (reference.Item1.datos_horarios.Count == 0)
+                        if (datos.Item1.datos_horarios.Count == 0)
                         {
                             paginaActual.popUpAgendamientos.listView.IsVisible = false;
                             paginaActual.popUpAgendamientos.noDatos.IsVisible = true;
@@ -273,7 +273,7 @@ namespace GardeRel
                     // Session expired: the alert is awaited first, then the stored session is
                     // deleted before the login page is pushed.
                     case "406":
-                        await paginaActual.DisplayAlert("Notificación", reference.Item2.mensaje, "Aceptar");
+                        await paginaActual.DisplayAlert("Notificación", datos.Item2.mensaje, "Aceptar");
                         Storage.deleteSession();
                         await paginaActual.Navigation.PushAsync(new Login());
                         // Removes the bottom page of the stack after Login is pushed, so Login is

@@ -57,15 +57,15 @@ namespace GardeRel
 
 			labelVigenciaHasta = new Label() { BackgroundColor = Color.Transparent, FontFamily = gb.regularFont, FontSize = gb.font_14, LineHeight = gb.lineHeight };
 
-			FormattedString textoVigenciaHasta = new FormattedString();
+			FormattedString textoLabelVigenciaHasta = new FormattedString();
             textoVigenciaHastaTitulo = new Span() { Text = "Vigencia hasta: " + Environment.NewLine, FontFamily = gb.boldFont, FontSize = gb.font_14 };
             this.textoVigenciaHasta = new Span() { FontFamily = gb.regularFont, FontSize = gb.font_14 };
 			this.textoVigenciaHasta.SetBinding(Span.TextProperty, "vigencia_hasta");
 
-            textoVigenciaHasta.Spans.Add(textoVigenciaHastaTitulo);
-			textoVigenciaHasta.Spans.Add(this.textoVigenciaHasta);
+            textoLabelVigenciaHasta.Spans.Add(textoVigenciaHastaTitulo);
+			textoLabelVigenciaHasta.Spans.Add(this.textoVigenciaHasta);
 
-			labelVigenciaHasta.FormattedText = textoVigenciaHasta;
+			labelVigenciaHasta.FormattedText = textoLabelVigenciaHasta;
 
 			// Imagen
 			imagen = new CachedImage
@@ -99,15 +99,15 @@ namespace GardeRel
 			// Used to grow the shadow box past the white card. With 4, the shadow starts 4.8 units
 			// up and left of the card and is 12 units wider and taller, so about 7.2 of it shows
 			// on the right and bottom.
-			int contador = 4;
+			int margenSombra = 4;
 
 			// The shadow box is added before the white card so the card draws on top of it.
 			LayoutTools.addChild(vistaGeneralCelda,
 			bgContenedor,
-			LayoutTools._w(30 - contador * 1.2),
-			LayoutTools._h(5 - contador * 1.2),
-			LayoutTools._w(315 + contador * 3),
-			LayoutTools._h(161 + contador * 3));
+			LayoutTools._w(30 - margenSombra * 1.2),
+			LayoutTools._h(5 - margenSombra * 1.2),
+			LayoutTools._w(315 + margenSombra * 3),
+			LayoutTools._h(161 + margenSombra * 3));
 
             LayoutTools.addChild(vistaGeneralCelda,
                                  boxContenedor,

@@ -89,10 +89,10 @@ namespace GardeRel
             textProfesional = new Span { FontFamily = gb.regularFont, FontSize = gb.font_14 };
             // Each label is a bold caption Span followed by a bound value Span, so only the value
             // part changes per row. The caption text is fixed and not bound.
-            FormattedString fs = new FormattedString();
-            fs.Spans.Add(boldProfesional);
-            fs.Spans.Add(textProfesional);
-            labelProfesional.FormattedText = fs;
+            FormattedString textoLabelProfesional = new FormattedString();
+            textoLabelProfesional.Spans.Add(boldProfesional);
+            textoLabelProfesional.Spans.Add(textProfesional);
+            labelProfesional.FormattedText = textoLabelProfesional;
             textProfesional.SetBinding(Span.TextProperty, "profesional");
 
             labelAgendamiento = new Label
@@ -105,10 +105,10 @@ namespace GardeRel
 
             boldAgendamiento = new Span { Text = "Agendamiento: ", FontFamily = gb.boldFont, FontSize = gb.font_14 };
             textAgendamiento = new Span { FontFamily = gb.regularFont, FontSize = gb.font_14 };
-            FormattedString fs2 = new FormattedString();
-            fs2.Spans.Add(boldAgendamiento);
-            fs2.Spans.Add(textAgendamiento);
-            labelAgendamiento.FormattedText = fs2;
+            FormattedString textoLabelAgendamiento = new FormattedString();
+            textoLabelAgendamiento.Spans.Add(boldAgendamiento);
+            textoLabelAgendamiento.Spans.Add(textAgendamiento);
+            labelAgendamiento.FormattedText = textoLabelAgendamiento;
             textAgendamiento.SetBinding(Span.TextProperty, "agendamiento");
 
             labelValor = new Label
@@ -121,10 +121,10 @@ namespace GardeRel
 
             boldValor = new Span { Text = "Valor: ", FontFamily = gb.boldFont, FontSize = gb.font_14 };
             textValor = new Span { FontFamily = gb.regularFont, FontSize = gb.font_14 };
-            FormattedString fs3 = new FormattedString();
-            fs3.Spans.Add(boldValor);
-            fs3.Spans.Add(textValor);
-            labelValor.FormattedText = fs3;
+            FormattedString textoLabelValor = new FormattedString();
+            textoLabelValor.Spans.Add(boldValor);
+            textoLabelValor.Spans.Add(textValor);
+            labelValor.FormattedText = textoLabelValor;
             textValor.SetBinding(Span.TextProperty, "valor");
 
             labelEstado = new Label
@@ -137,10 +137,10 @@ namespace GardeRel
 
             boldEstado = new Span { Text = "Estado: ", FontFamily = gb.boldFont, FontSize = gb.font_14 };
             textEstado = new Span { FontFamily = gb.regularFont, FontSize = gb.font_14 };
-            FormattedString fs4 = new FormattedString();
-            fs4.Spans.Add(boldEstado);
-            fs4.Spans.Add(textEstado);
-            labelEstado.FormattedText = fs4;
+            FormattedString textoLabelEstado = new FormattedString();
+            textoLabelEstado.Spans.Add(boldEstado);
+            textoLabelEstado.Spans.Add(textEstado);
+            labelEstado.FormattedText = textoLabelEstado;
             textEstado.SetBinding(Span.TextProperty, "estado");
 
             labelPuntosGO = new Label
@@ -153,10 +153,10 @@ namespace GardeRel
 
             boldPuntos = new Span { Text = "Puntos ganados: ", FontFamily = gb.boldFont, FontSize = gb.font_14 };
             textPuntos = new Span { FontFamily = gb.regularFont, FontSize = gb.font_14 };
-            FormattedString fs5 = new FormattedString();
-            fs5.Spans.Add(boldPuntos);
-            fs5.Spans.Add(textPuntos);
-            labelPuntosGO.FormattedText = fs5;
+            FormattedString textoLabelPuntos = new FormattedString();
+            textoLabelPuntos.Spans.Add(boldPuntos);
+            textoLabelPuntos.Spans.Add(textPuntos);
+            labelPuntosGO.FormattedText = textoLabelPuntos;
             textPuntos.SetBinding(Span.TextProperty, "puntos_go");
 
 
@@ -168,18 +168,18 @@ namespace GardeRel
             stackHorizontal.Children.Add(stackTextos);
             stackHorizontal.Children.Add(siguiente);
 
-            tapMiServicio.Tapped += TapImagen_Tapped;
+            tapMiServicio.Tapped += TapMiServicio_Tapped;
 
-            // The shadow frame is the card grown by ds on every side. With ds = 4, x = 30 - 4.8 =
-            // 25.2 and width = 315 + 12 = 327 (before scaling), so the 6-unit stroke and shadow
-            // extend past the white card added next.
-            var ds = 4;
+            // The shadow frame is the card grown by margenSombra on every side. With margenSombra =
+            // 4, x = 30 - 4.8 = 25.2 and width = 315 + 12 = 327 (before scaling), so the 6-unit
+            // stroke and shadow extend past the white card added next.
+            var margenSombra = 4;
             LayoutTools.addChild(vistaGeneralCelda,
                 bgContenedor,
-               LayoutTools._w(30 - ds * 1.2),
-               LayoutTools._h(5 - ds * 1.2),
-               LayoutTools._w(315 + ds * 3),
-               LayoutTools._h(138 + ds * 3));
+               LayoutTools._w(30 - margenSombra * 1.2),
+               LayoutTools._h(5 - margenSombra * 1.2),
+               LayoutTools._w(315 + margenSombra * 3),
+               LayoutTools._h(138 + margenSombra * 3));
 
             // Added after bgContenedor so the white card is drawn on top of the shadow frame;
             // reversing the order hides the card.
@@ -213,7 +213,7 @@ namespace GardeRel
             View.GestureRecognizers.Add(tapMiServicio);
         }
 
-        async void TapImagen_Tapped(object sender, EventArgs e)
+        async void TapMiServicio_Tapped(object sender, EventArgs e)
         {
             // Depends on the cell being exactly three levels below the MisServicios page; if the
             // ListView is wrapped in another layout this test fails and the tap does nothing.

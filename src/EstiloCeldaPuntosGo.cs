@@ -14,7 +14,7 @@ namespace GardeRel
     /// </summary>
     public class EstiloCeldaPuntosGo : ViewCell
     {
-        RelativeLayout vistaGeneralCelda; TapGestureRecognizer tapMiServicio = new TapGestureRecognizer(); Label labelReclama, labelDescripcion, idPuntosGo;
+        RelativeLayout vistaGeneralCelda; TapGestureRecognizer tapPremio = new TapGestureRecognizer(); Label labelReclama, labelDescripcion, idPuntosGo;
         StackLayout stackGeneral, stackHorizontal, stackLabels;
         RBoxView boxContenedor, bgContenedor;
         Button botonReclamar;
@@ -138,17 +138,17 @@ namespace GardeRel
             stackGeneral.Children.Add(botonReclamar);
 
             botonReclamar.Clicked += BotonReclamar_Clicked;
-            tapMiServicio.Tapped += TapImagen_Tapped;
+            tapPremio.Tapped += TapPremio_Tapped;
 
-            // Same shadow-frame sizing as the services cell: with ds = 4 the frame starts 4.8
-            // units up-left of the card and is 12 units larger.
-            var ds = 4;
+            // Same shadow-frame sizing as the services cell: with margenSombra = 4 the frame starts
+            // 4.8 units up-left of the card and is 12 units larger.
+            var margenSombra = 4;
             LayoutTools.addChild(vistaGeneralCelda,
                 bgContenedor,
-               LayoutTools._w(30 - ds * 1.2),
-               LayoutTools._h(5 - ds * 1.2),
-               LayoutTools._w(315 + ds * 3),
-               LayoutTools._h(138 + ds * 3));
+               LayoutTools._w(30 - margenSombra * 1.2),
+               LayoutTools._h(5 - margenSombra * 1.2),
+               LayoutTools._w(315 + margenSombra * 3),
+               LayoutTools._h(138 + margenSombra * 3));
 
             LayoutTools.addChild(vistaGeneralCelda,
               boxContenedor,
@@ -173,7 +173,7 @@ namespace GardeRel
               LayoutTools._w(0));
             View = vistaGeneralCelda;
 
-            View.GestureRecognizers.Add(tapMiServicio);
+            View.GestureRecognizers.Add(tapPremio);
         }
 
         async void BotonReclamar_Clicked(object sender, EventArgs e)
@@ -220,7 +220,7 @@ namespace GardeRel
             }
         }
 
-        async void TapImagen_Tapped(object sender, EventArgs e)
+        async void TapPremio_Tapped(object sender, EventArgs e)
         {
 
         }

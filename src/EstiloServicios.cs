@@ -103,16 +103,16 @@ namespace GardeRel
             this.stackTextos.Children.Add(this.labelDescripcion);
             this.stackTextos.Children.Add(this.labelPrecio);
 
-            // Offset for the shadow boxes: each sits epsilon*1.2 left and up and is epsilon*3
-            // wider and taller than its white box. With epsilon 4, the card's shadow starts at x
-            // 25.2 and is 327 wide, around a box at x 30 and 315 wide.
-            int epsilon = 4;
+            // Offset for the shadow boxes: each sits margenSombra*1.2 left and up and is
+            // margenSombra*3 wider and taller than its white box. With margenSombra 4, the card's
+            // shadow starts at x 25.2 and is 327 wide, around a box at x 30 and 315 wide.
+            int margenSombra = 4;
 
             // Shadow boxes are added before their white boxes so they draw behind them; the
             // quantity stack is added last so its buttons stay on top.
             LayoutTools.addChild(this.vistaGeneralCelda, this.bgContenedor,
-                                                LayoutTools._w(30 - epsilon*1.2), LayoutTools._h(5 - epsilon * 1.2),
-                                                LayoutTools._w(315 + (epsilon*3)), LayoutTools._h(138 + (epsilon * 3)));
+                                                LayoutTools._w(30 - margenSombra*1.2), LayoutTools._h(5 - margenSombra * 1.2),
+                                                LayoutTools._w(315 + (margenSombra*3)), LayoutTools._h(138 + (margenSombra * 3)));
             LayoutTools.addChild(this.vistaGeneralCelda, this.boxContenedor,
                                                 LayoutTools._w(30), LayoutTools._h(5),
                                                 LayoutTools._w(315), LayoutTools._h(138));
@@ -124,8 +124,8 @@ namespace GardeRel
                                                 LayoutTools._w(230), LayoutTools._h(17),
                                                 LayoutTools._w(110), LayoutTools._h(92));
             LayoutTools.addChild(this.vistaGeneralCelda, this.bgContenedorSuma,
-                                                LayoutTools._w(127.5 - (epsilon*1.2)), LayoutTools._h(112 - (epsilon*1.2)),
-                                                LayoutTools._w(120 + (epsilon*3)), LayoutTools._h(22 + (epsilon*3)));
+                                                LayoutTools._w(127.5 - (margenSombra*1.2)), LayoutTools._h(112 - (margenSombra*1.2)),
+                                                LayoutTools._w(120 + (margenSombra*3)), LayoutTools._h(22 + (margenSombra*3)));
             LayoutTools.addChild(this.vistaGeneralCelda, this.boxContenedorSuma,
                                                 LayoutTools._w(127.5), LayoutTools._h(112),
                                                 LayoutTools._w(120), LayoutTools._h(22));
@@ -156,29 +156,29 @@ namespace GardeRel
                 labelCantidades.Text = (int.Parse(labelCantidades.Text) - 1).ToString();
 
                 // Assumes the cell sits three levels below a Servicios page; any other nesting
-                // makes stackPadre null.
-                Servicios stackPadre = this.Parent.Parent.Parent as Servicios;
+                // makes paginaActual null.
+                Servicios paginaActual = this.Parent.Parent.Parent as Servicios;
 
                 // First() throws if no item in listaServicios has this cell's servicio_id.
-                var SerD = stackPadre.listaServicios.ToList().Where(elemento => elemento.servicio_id.Equals(labelId.Text)).First();
+                var servicio = paginaActual.listaServicios.ToList().Where(elemento => elemento.servicio_id.Equals(labelId.Text)).First();
 
                 // Price text is shown as "$ " plus formatted money; the prefix is removed and
                 // UnParsearDinero turns the rest back into a plain integer string.
                 String valorString = (labelPrecio.Text.Replace("$ ", ""));
                 valorString = gb.UnParsearDinero(valorString);
 
-                String auxNum = (labelCantidades.Text);
+                String cantidad = (labelCantidades.Text);
 
                 // Running total minus one unit price, e.g. total 50000 and price 15000 gives
                 // 35000.
-                String auxVF = (int.Parse(stackPadre.valorFinalizar) - int.Parse(valorString)).ToString();
+                String valorFinal = (int.Parse(paginaActual.valorFinalizar) - int.Parse(valorString)).ToString();
 
-                stackPadre.botonFinalizar.Text = "FINALIZAR SOLICITUD ($" + gb.ParsearDinero(auxVF) + ")";
-                stackPadre.valorFinalizar = auxVF;
-                SerD.servicio_id = (labelId.Text);
-                SerD.cantidad = (labelCantidades.Text);
+                paginaActual.botonFinalizar.Text = "FINALIZAR SOLICITUD ($" + gb.ParsearDinero(valorFinal) + ")";
+                paginaActual.valorFinalizar = valorFinal;
+                servicio.servicio_id = (labelId.Text);
+                servicio.cantidad = (labelCantidades.Text);
                 // Line value is unit price times the new quantity, e.g. 15000 × 2 = 30000.
-                SerD.valor_con_cantidad = ((int.Parse(valorString) * int.Parse(auxNum)).ToString());
+                servicio.valor_con_cantidad = ((int.Parse(valorString) * int.Parse(cantidad)).ToString());
 
             }
         }
@@ -193,27 +193,27 @@ namespace GardeRel
             if (int.Parse(labelCantidades.Text) <= 100)
             {
                 labelCantidades.Text = (int.Parse(labelCantidades.Text) + 1).ToString();
-                Servicios stackPadre = this.Parent.Parent.Parent as Servicios;
+                Servicios paginaActual = this.Parent.Parent.Parent as Servicios;
 
-                var SerD = stackPadre.listaServicios.ToList().Where(elemento => elemento.servicio_id.Equals(labelId.Text)).First();
+                var servicio = paginaActual.listaServicios.ToList().Where(elemento => elemento.servicio_id.Equals(labelId.Text)).First();
 
-                SerD.cantidad = (labelCantidades.Text);
+                servicio.cantidad = (labelCantidades.Text);
 
                 String valorString = (labelPrecio.Text.Replace("$ ", ""));
                 valorString = gb.UnParsearDinero(valorString);
 
-                String auxNum = (labelCantidades.Text);
+                String cantidad = (labelCantidades.Text);
 
-                String auxVF = stackPadre.valorFinalizar;
+                String valorAnterior = paginaActual.valorFinalizar;
                 // Adds one unit price to the running total, e.g. 35000 + 15000 = 50000.
-                var auxVFn = (int.Parse(valorString) + int.Parse(auxVF)).ToString();
+                var valorFinal = (int.Parse(valorString) + int.Parse(valorAnterior)).ToString();
 
-                stackPadre.botonFinalizar.Text = "FINALIZAR SOLICITUD ($" + gb.ParsearDinero(auxVFn) + ")";
-                stackPadre.valorFinalizar = auxVFn;
+                paginaActual.botonFinalizar.Text = "FINALIZAR SOLICITUD ($" + gb.ParsearDinero(valorFinal) + ")";
+                paginaActual.valorFinalizar = valorFinal;
 
-                SerD.servicio_id = (labelId.Text);
-                SerD.cantidad = (labelCantidades.Text);
-                SerD.valor_con_cantidad = ((int.Parse(valorString) * int.Parse(auxNum)).ToString());
+                servicio.servicio_id = (labelId.Text);
+                servicio.cantidad = (labelCantidades.Text);
+                servicio.valor_con_cantidad = ((int.Parse(valorString) * int.Parse(cantidad)).ToString());
 
             }
         }

@@ -353,11 +353,11 @@ namespace GardeRel
 
             // The current email, the new password and the current password are sent in that order.
             // A null result returns early with the loading overlay removed and no message shown.
-            var registro = await APIServices.CambioDePassword(App.usuario.CORREO, passwordNuevo, passwordActual);
+            var respuesta = await APIServices.CambioDePassword(App.usuario.CORREO, passwordNuevo, passwordActual);
 
             // The loading overlay must be turned off on this path as well. Otherwise it would stay
             // on screen after a failed call.
-            if (registro == null)
+            if (respuesta == null)
             {
                 gb.CargandoGeneral(paginaActual.loading, false, paginaActual, true);
                 clicks = false;
@@ -366,13 +366,13 @@ namespace GardeRel
 
             // Only the codes 406 and 206 show a message. 900 and any other code fall through
             // silently, and the loading overlay is still cleared below.
-            switch (registro.Item2.codigoRespuesta)
+            switch (respuesta.Item2.codigoRespuesta)
             {
                 case "406":
-                    await paginaActual.DisplayAlert("Fallido", registro.Item2.mensaje, "Aceptar");
+                    await paginaActual.DisplayAlert("Fallido", respuesta.Item2.mensaje, "Aceptar");
                     break;
                 case "206":
-                    await paginaActual.DisplayAlert("Exitoso", registro.Item2.mensaje, "Aceptar");
+                    await paginaActual.DisplayAlert("Exitoso", respuesta.Item2.mensaje, "Aceptar");
                     // This is called with null arguments. TapClose_Tapped ignores both arguments
                     // and only checks the Parent chain.
                     TapClose_Tapped(null, null);

@@ -403,7 +403,7 @@ namespace GardeRel
         public void AgregarEventosControles()
         {
             botonCalificar.Clicked += BotonCalificar_Clicked;
-            botonCancelar.Clicked += BotonCancelar_Clicked1;
+            botonCancelar.Clicked += BotonCancelar_Clicked;
             PopUpServicio.botonCancelar.Clicked += BotonCancelar_Clicked_PopUp;
             PopUpServicio.botonAceptar.Clicked += BotonAceptar_Clicked;
         }
@@ -591,7 +591,7 @@ namespace GardeRel
         /// Sets the popup's texts for cancelling; labelMotivo visibility is what
         /// BotonAceptar_Clicked later uses to tell the two actions apart.
         /// </summary>
-        private async void BotonCancelar_Clicked1(object sender, EventArgs e)
+        private async void BotonCancelar_Clicked(object sender, EventArgs e)
         {
             PopUpServicio.labelTituloPopUp.Text = "¿Por qué cancelas el servicio?";
             PopUpServicio.botonCancelar.Text = "Cerrar";

@@ -255,12 +255,12 @@ namespace GardeRel
             // The navigation bar comes back before the fade starts, undoing the hide done in
             // AnimacionPopUpIn.
             NavigationPage.SetHasNavigationBar(this, true);
-            var taskHabilitar = popUpImagenes.Icono_Logo_IxraNix.FadeTo(0, 50, Easing.Linear);
+            var iconoAnimacion = popUpImagenes.Icono_Logo_IxraNix.FadeTo(0, 50, Easing.Linear);
             var animacionUno = popUpImagenes.boxViewContenedor.ScaleTo(0.7, 200, Easing.Linear);
             var animacionDos = popUpImagenes.listaImagenes.ScaleTo(0.7, 200, Easing.Linear);
             var animacionCuatro = popUpImagenes.botonCerrar.FadeTo(0, 50, Easing.Linear);
 
-            await taskHabilitar;
+            await iconoAnimacion;
             await animacionUno;
             await animacionDos;
             await animacionCuatro;

@@ -177,13 +177,13 @@ namespace GardeRel
             paginacion = 1;
             filtro = "";
             filtroValor = "";
-            var btnCerrar = CargarBarberias(true);
+            var cargaBarberias = CargarBarberias(true);
             var animacion = paginaFiltros.FadeTo(0, 400, Easing.Linear);
-            await btnCerrar;
+            await cargaBarberias;
             paginacion = 2;
             await animacion;
             paginaFiltros.IsVisible = false;
-            paginaFiltros.searchContacto.Text = string.Empty;
+            paginaFiltros.barraBusqueda.Text = string.Empty;
         }
         public void AgregarVistas()
         {
@@ -251,7 +251,7 @@ namespace GardeRel
 
             paginaFiltros.gestoCerrar.Tapped += GestoCerrar_Tapped;
             paginaFiltros.iconoCerrar.Clicked += GestoCerrar_Tapped;
-            paginaFiltros.searchContacto.TextChanged += SearchContacto_TextChanged;
+            paginaFiltros.barraBusqueda.TextChanged += BarraBusqueda_TextChanged;
             paginaFiltros.listaCategoria.ItemTapped += ListaCategoria_ItemTapped;
 
             popUpAgendamientos.botonProfesional.Clicked += BotonProfesional_Clicked;
@@ -366,13 +366,13 @@ namespace GardeRel
             paginacion = 1;
             // The reload and the fade-out run at the same time. Both are awaited before the
             // overlay is hidden and its search text is reset; paging then continues from 2.
-            var dataFiltros = CargarBarberias(true);
+            var cargaBarberias = CargarBarberias(true);
             var animacion = paginaFiltros.FadeTo(0, 400, Easing.Linear);
-            await dataFiltros;
+            await cargaBarberias;
             paginacion = 2;
             await animacion;
             paginaFiltros.IsVisible = false;
-            paginaFiltros.searchContacto.Text = string.Empty;
+            paginaFiltros.barraBusqueda.Text = string.Empty;
             click = false;
         }
 
@@ -388,11 +388,11 @@ namespace GardeRel
         /// An empty keyword matches every option. Null text occurs while the field is being reset,
         /// and it is ignored.
         /// </summary>
-        void SearchContacto_TextChanged(object sender, TextChangedEventArgs e)
+        void BarraBusqueda_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (paginaFiltros.searchContacto.Text == null)
+            if (paginaFiltros.barraBusqueda.Text == null)
                 return;
-            string keyword = paginaFiltros.searchContacto.Text;
+            string keyword = paginaFiltros.barraBusqueda.Text;
             paginaFiltros.listaCategoria.ItemsSource = filtroBarberos.datos_filtro.Where(objeto => objeto.filtro_nombre.ToLower().Contains(keyword.ToLower()));
         }
 
@@ -408,7 +408,7 @@ namespace GardeRel
             click = true;
             await paginaFiltros.FadeTo(0, 400, Easing.Linear);
             paginaFiltros.IsVisible = false;
-            paginaFiltros.searchContacto.Text = string.Empty;
+            paginaFiltros.barraBusqueda.Text = string.Empty;
             click = false;
         }
 
@@ -433,21 +433,21 @@ namespace GardeRel
 
             // The options are asked for with filtro "filtro"; the field filtro keeps the active
             // filter, so list loads made while the overlay is open still send it.
-            string filtro2 = "";
+            string categoriaFiltro = "";
             // These cases must match the texts given to the selectors in CrearVistas. Any other
             // text leaves filtroSeleccionado unchanged and sends an empty filter value.
             switch (lbl.Text)
             {
                 case "Género":
-                    filtro2 = "genero";
+                    categoriaFiltro = "genero";
                     filtroSeleccionado = 1;
                     break;
                 case "Servicio":
-                    filtro2 = "servicio";
+                    categoriaFiltro = "servicio";
                     filtroSeleccionado = 2;
                     break;
                 case "Profesional":
-                    filtro2 = "profesional";
+                    categoriaFiltro = "profesional";
                     filtroSeleccionado = 3;
                     break;
                 default:
@@ -457,7 +457,7 @@ namespace GardeRel
             // The options are requested before the overlay fades in, so it appears already filled.
             // It is made visible first, at its current opacity, so the fade has something to
             // animate.
-            var filtroConsulta = ConsultarFiltro("filtro", filtro2);
+            var filtroConsulta = ConsultarFiltro("filtro", categoriaFiltro);
 
             await filtroConsulta;
             await paginaFiltros.FadeTo(1, 400, Easing.Linear);

@@ -34,9 +34,9 @@ namespace GardeRel
 
         private EntryBarber entryNombreCompleto;
 
-        private EntryBarber entryNombreCorreoElectronico;
+        private EntryBarber entryCorreoElectronico;
 
-        private EntryBarber entryNombreCorreoNumeroCelular;
+        private EntryBarber entryNumeroCelular;
 
         private EntryBarber entryViaPrincipal;
 
@@ -170,19 +170,19 @@ namespace GardeRel
             entryNombreCompleto.VerticalOptions = LayoutOptions.Center;
             entryNombreCompleto.HorizontalOptions = LayoutOptions.FillAndExpand;
 
-            entryNombreCorreoElectronico = new EntryBarber();
-            entryNombreCorreoElectronico.entry.Placeholder = "Correo electrónico";
-            entryNombreCorreoElectronico.entry.ReturnType = ReturnType.Next;
-            entryNombreCorreoElectronico.entry.Keyboard = Keyboard.Email;
-            entryNombreCorreoElectronico.entry.Completed += Entry_Completed_Correo;
-            entryNombreCorreoElectronico.HorizontalOptions = LayoutOptions.FillAndExpand;
+            entryCorreoElectronico = new EntryBarber();
+            entryCorreoElectronico.entry.Placeholder = "Correo electrónico";
+            entryCorreoElectronico.entry.ReturnType = ReturnType.Next;
+            entryCorreoElectronico.entry.Keyboard = Keyboard.Email;
+            entryCorreoElectronico.entry.Completed += Entry_Completed_Correo;
+            entryCorreoElectronico.HorizontalOptions = LayoutOptions.FillAndExpand;
 
-            entryNombreCorreoNumeroCelular = new EntryBarber();
-            entryNombreCorreoNumeroCelular.entry.Placeholder = "Número de celular";
-            entryNombreCorreoNumeroCelular.entry.ReturnType = ReturnType.Next;
-            entryNombreCorreoNumeroCelular.entry.Keyboard = Keyboard.Telephone;
-            entryNombreCorreoNumeroCelular.entry.Completed += Entry_Completed_Correo;
-            entryNombreCorreoNumeroCelular.HorizontalOptions = LayoutOptions.FillAndExpand;
+            entryNumeroCelular = new EntryBarber();
+            entryNumeroCelular.entry.Placeholder = "Número de celular";
+            entryNumeroCelular.entry.ReturnType = ReturnType.Next;
+            entryNumeroCelular.entry.Keyboard = Keyboard.Telephone;
+            entryNumeroCelular.entry.Completed += Entry_Completed_Correo;
+            entryNumeroCelular.HorizontalOptions = LayoutOptions.FillAndExpand;
 
             entryBarrio = new EntryBarber();
             entryBarrio.entry.Placeholder = "Barrio";
@@ -311,12 +311,12 @@ namespace GardeRel
             Datos_Click_Guardar.NOMBRE_COMPLETO = entryNombreCompleto.entry.Text;
             Datos_Click_Guardar.ID = App.usuario.ID;
             Datos_Click_Guardar.BARRIO = entryBarrio.entry.Text;
-            Datos_Click_Guardar.CORREO = entryNombreCorreoElectronico.entry.Text;
+            Datos_Click_Guardar.CORREO = entryCorreoElectronico.entry.Text;
             Datos_Click_Guardar.DIR_ESPECIFICACION = editorOpcional.Text;
             Datos_Click_Guardar.DIR_NUMERO = entryNumero.entry.Text;
             Datos_Click_Guardar.DIR_VIAPRINCIPAL = entryViaPrincipal.entry.Text;
             Datos_Click_Guardar.DIR_VIASECUNDARIA = entryViaSecundaria.entry.Text;
-            Datos_Click_Guardar.TELEFONO_PRINCIPAL = entryNombreCorreoNumeroCelular.entry.Text;
+            Datos_Click_Guardar.TELEFONO_PRINCIPAL = entryNumeroCelular.entry.Text;
             Datos_Click_Guardar.TELEFONO_SECUNDARIO = entryNumeroAlternativo.entry.Text;
             // The city id is resolved by matching the label text against the loaded city names; if
             // it still shows "Ciudad" or the list failed to load, the id is null and the field is
@@ -392,8 +392,8 @@ namespace GardeRel
             contenedorEditor.Children.Add(editorOpcional);
 
             vistaStackGeneral.Children.Add(contenedorAvatarNombre);
-            vistaStackGeneral.Children.Add(entryNombreCorreoElectronico);
-            vistaStackGeneral.Children.Add(entryNombreCorreoNumeroCelular);
+            vistaStackGeneral.Children.Add(entryCorreoElectronico);
+            vistaStackGeneral.Children.Add(entryNumeroCelular);
             vistaStackGeneral.Children.Add(pickerCiudad);
             vistaStackGeneral.Children.Add(contenedorHorizontal);
             vistaStackGeneral.Children.Add(contenedorEditor);
@@ -431,7 +431,7 @@ namespace GardeRel
             tapCambioDeImagen.Tapped += TapCambioDeImagen_Tapped;
             tapCiudad.Tapped += TapCiudad_Tapped;
             popUpBuscadorCiudad.iconoCerrar.Clicked += GestoCerrar_Tapped;
-            popUpBuscadorCiudad.searchContacto.TextChanged += SearchContacto_TextChanged;
+            popUpBuscadorCiudad.barraBusqueda.TextChanged += BarraBusqueda_TextChanged;
             popUpBuscadorCiudad.listViewCiudades.ItemTapped += ListViewCiudades_ItemTapped;
         }
 
@@ -465,12 +465,12 @@ namespace GardeRel
         /// Filters the full list kept in ciudadesGlobal, case-insensitively by substring; an empty
         /// keyword matches every city, which restores the whole list.
         /// </summary>
-        private void SearchContacto_TextChanged(object sender, TextChangedEventArgs e)
+        private void BarraBusqueda_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Skips filtering on a null text, which also protects ToLower from throwing.
-            if (popUpBuscadorCiudad.searchContacto.Text == null)
+            if (popUpBuscadorCiudad.barraBusqueda.Text == null)
                 return;
-            string keyword = popUpBuscadorCiudad.searchContacto.Text;
+            string keyword = popUpBuscadorCiudad.barraBusqueda.Text;
             // ciudadesGlobal is set only after the profile loads; until then the list stays empty.
             popUpBuscadorCiudad.listViewCiudades.ItemsSource = ciudadesGlobal?.Where(objeto => objeto.NOMBRE_CIUDAD.ToLower().Contains(keyword.ToLower()));
         }
@@ -559,7 +559,7 @@ namespace GardeRel
         {
             await popUpBuscadorCiudad.FadeTo(0, 400, Easing.Linear);
             popUpBuscadorCiudad.IsVisible = false;
-            popUpBuscadorCiudad.searchContacto.Text = string.Empty;
+            popUpBuscadorCiudad.barraBusqueda.Text = string.Empty;
         }
 
         protected async override void OnAppearing()
@@ -593,8 +593,8 @@ namespace GardeRel
                         ciudades = respuestaServidor.Item1.datos_ciudad;
                         CargarCiudades(ciudades);
                         entryNombreCompleto.entry.Text = respuestaServidor.Item1.datos_usuario.NOMBRE_COMPLETO;
-                        entryNombreCorreoElectronico.entry.Text = respuestaServidor.Item1.datos_usuario.CORREO;
-                        entryNombreCorreoNumeroCelular.entry.Text = respuestaServidor.Item1.datos_usuario.TELEFONO_PRINCIPAL;
+                        entryCorreoElectronico.entry.Text = respuestaServidor.Item1.datos_usuario.CORREO;
+                        entryNumeroCelular.entry.Text = respuestaServidor.Item1.datos_usuario.TELEFONO_PRINCIPAL;
                         entryViaPrincipal.entry.Text = respuestaServidor.Item1.datos_usuario.DIR_VIAPRINCIPAL;
                         entryViaSecundaria.entry.Text = respuestaServidor.Item1.datos_usuario.DIR_VIASECUNDARIA;
                         entryBarrio.entry.Text = respuestaServidor.Item1.datos_usuario.BARRIO;

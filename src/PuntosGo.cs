@@ -142,8 +142,8 @@ namespace GardeRel
 
         void AgregarEventosControles()
         {
-            listaTarjetasPuntosGo.ItemSelected += ListViewBonos_ItemSelected;
-            listaTarjetasPuntosGo.Refreshing += ListadoBonos_Refreshing;
+            listaTarjetasPuntosGo.ItemSelected += ListaTarjetasPuntosGo_ItemSelected;
+            listaTarjetasPuntosGo.Refreshing += ListaTarjetasPuntosGo_Refreshing;
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace GardeRel
         /// EndRefresh runs only after the load completes, which keeps the pull spinner up until
         /// then.
         /// </summary>
-        async void ListadoBonos_Refreshing(object sender, EventArgs e)
+        async void ListaTarjetasPuntosGo_Refreshing(object sender, EventArgs e)
         {
             puntosGo.Clear();
             await CargarPuntosGo();
@@ -162,7 +162,7 @@ namespace GardeRel
         /// Clearing the selection right away keeps any row from staying highlighted. It also lets
         /// the same row raise the event again.
         /// </summary>
-        void ListViewBonos_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        void ListaTarjetasPuntosGo_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             ((ListView)sender).SelectedItem = null;
         }

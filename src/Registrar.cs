@@ -191,10 +191,10 @@ namespace GardeRel {
 		}
 		void AgregarEventosControles () {
 			iconoAtras.Clicked += OnClickAtras;
-			botonRegistrar.tapButton.Tapped += TapButton_Tapped1;
+			botonRegistrar.tapButton.Tapped += TapButtonRegistrar_Tapped;
 			tapCiudad.Tapped +=TapCiudad_Tapped;
 			popUpBuscadorCiudad.iconoCerrar.Clicked += GestoCerrar_Tapped;
-			popUpBuscadorCiudad.searchContacto.TextChanged += SearchContacto_TextChanged;
+			popUpBuscadorCiudad.barraBusqueda.TextChanged += BarraBusqueda_TextChanged;
 			popUpBuscadorCiudad.listViewCiudades.ItemTapped += ListViewCiudades_ItemTapped;
 			tapLink.Tapped += TapLink_Tapped;
 		}
@@ -220,13 +220,13 @@ namespace GardeRel {
 			click = false;
 		}
 
-		void SearchContacto_TextChanged (object sender, TextChangedEventArgs e) {
+		void BarraBusqueda_TextChanged (object sender, TextChangedEventArgs e) {
 			// Search text can be null, for example while it is being reset, so filtering is
 			// skipped in that case.
-			if (popUpBuscadorCiudad.searchContacto.Text == null) {
+			if (popUpBuscadorCiudad.barraBusqueda.Text == null) {
 				return;
 			}
-			var keyword = popUpBuscadorCiudad.searchContacto.Text;
+			var keyword = popUpBuscadorCiudad.barraBusqueda.Text;
 				// The filter is a case-insensitive substring match on the city name. An empty
 				// keyword shows every city again.
 				popUpBuscadorCiudad.listViewCiudades.ItemsSource = listaCiudades.Where(objeto => objeto.NOMBRE_CIUDAD.ToLower().Contains(keyword.ToLower()));
@@ -234,19 +234,19 @@ namespace GardeRel {
 		async void PopUpInCiudades () {
 			popUpBuscadorCiudad.IsVisible = true;
 			await popUpBuscadorCiudad.FadeTo (1, 400, Easing.Linear);
-			popUpBuscadorCiudad.searchContacto.Focus ();
+			popUpBuscadorCiudad.barraBusqueda.Focus ();
 		}
 		async void PopUpOutCiudades () {
 			await popUpBuscadorCiudad.FadeTo (0, 400, Easing.Linear);
 		    popUpBuscadorCiudad.IsVisible = false;
 		    // The search text is cleared only after the fade-out, so the next opening of the
 		    // pop-up starts with the full list.
-		    popUpBuscadorCiudad.searchContacto.Text = string.Empty;
+		    popUpBuscadorCiudad.barraBusqueda.Text = string.Empty;
 		}
 		void TapCiudad_Tapped (object sender, EventArgs e) {
 			PopUpInCiudades ();
 		}
-		async void TapButton_Tapped1(object sender,EventArgs e) {
+		async void TapButtonRegistrar_Tapped(object sender,EventArgs e) {
 			await CrearCuentaApi (botonRegistrar);
 		}
 		async void OnClickAtras(object sender,EventArgs e) {
@@ -371,20 +371,20 @@ namespace GardeRel {
 		}
 
 		private async Task CargaCiudades () {
-			Tuple<List<Perfil_Ciudad>, Response> respuesta0 = await APIServices.TraerCiudades ("ciudades");
-			if (respuesta0 == null) {
+			Tuple<List<Perfil_Ciudad>, Response> respuesta = await APIServices.TraerCiudades ("ciudades");
+			if (respuesta == null) {
 				gb.CargandoGeneral (loading, false, this, true);
 				return;
 			}
-			switch (respuesta0.Item2.codigoRespuesta) {
+			switch (respuesta.Item2.codigoRespuesta) {
 			// The success code for the city list is "202", unlike the codes used for registration.
 			// Any other code leaves the previous list in place.
 			case "202":
-				listaCiudades = respuesta0.Item1;
-				popUpBuscadorCiudad.listViewCiudades.ItemsSource = respuesta0.Item1;
+				listaCiudades = respuesta.Item1;
+				popUpBuscadorCiudad.listViewCiudades.ItemsSource = respuesta.Item1;
 				break;
 			case "900":
-				Console.WriteLine ("Error del servidor: " + respuesta0.Item2.mensaje);
+				Console.WriteLine ("Error del servidor: " + respuesta.Item2.mensaje);
 				break;
 			}
 		}

@@ -10,7 +10,7 @@ namespace GardeRel
 	public class ServiciosMisServicios : RelativeLayout
 	{
 		public RBoxView boxViewContenedor;
-		CirculoNumero boxColor;
+		CirculoNumero circuloCantidad;
 		string cantidadServicioGlobal;
 		Label labelServicio;
 
@@ -91,7 +91,7 @@ namespace GardeRel
 
 			labelServicio.FormattedText = formattedString;
 
-			boxColor = new CirculoNumero
+			circuloCantidad = new CirculoNumero
 			(
 				cantidadServicioGlobal 
 			);
@@ -113,7 +113,7 @@ namespace GardeRel
 						Constraint.RelativeToParent((p) => { return 0; }),
 						Constraint.RelativeToParent((p) => { return (p.Height * 0.15); })
 						);
-            Children.Add(boxColor,
+            Children.Add(circuloCantidad,
 						Constraint.RelativeToParent((p) => { return p.Width * 0.68; }),
 						Constraint.RelativeToParent((p) => { return p.Height * 0.08; })
 			);

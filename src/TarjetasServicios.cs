@@ -36,13 +36,13 @@ namespace GardeRel {
         /// <summary>
         /// Starts as "" so puntos_go reads empty, not null, when the server leaves it out.
         /// </summary>
-        string puntos_go_temportal = "";
+        string puntos_go_local = "";
         public string puntos_go {
             get {
-                return puntos_go_temportal;
+                return puntos_go_local;
             }
             set {
-                puntos_go_temportal = value;
+                puntos_go_local = value;
             }
         } 
         /// <summary>
@@ -51,10 +51,10 @@ namespace GardeRel {
         /// </summary>
         public string puntos_go_mostrar {
             get {
-                return puntos_go_temportal + " Puntos";
+                return puntos_go_local + " Puntos";
             }
             set {
-                puntos_go_temportal = value;
+                puntos_go_local = value;
             }
     } 
         /// <summary>

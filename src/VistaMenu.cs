@@ -18,7 +18,7 @@ namespace GardeRel
         public Label labelBienvenido;
         public Label labelNombreUsuario;
         BoxView boxViewSeparador;
-        BoxView boxViewSeparasionEncabazado;
+        BoxView boxViewSeparacionEncabezado;
         public FFImageLoading.Forms.CachedImage avatar;
         TapGestureRecognizer tapCerrarSession;
 
@@ -42,7 +42,7 @@ namespace GardeRel
             IconImageSource = Imagenes.IconoMenu;
 
             boxViewSeparador = new BoxView { HeightRequest = 1, BackgroundColor = gb.colorPrimario };
-            boxViewSeparasionEncabazado = new BoxView { HeightRequest = 1, BackgroundColor = gb.colorPrimario };
+            boxViewSeparacionEncabezado = new BoxView { HeightRequest = 1, BackgroundColor = gb.colorPrimario };
 
             tapCerrarSession = new TapGestureRecognizer();
 
@@ -164,7 +164,7 @@ namespace GardeRel
             // The header separator sits at 14.6% of the height with no height constraint, so its
             // own HeightRequest of 1 applies.
             vistaMenuPadre.Children.Add(
-               boxViewSeparasionEncabazado,
+               boxViewSeparacionEncabezado,
                Constraint.RelativeToParent((RelativeLayout p) => { return 0; }),
                Constraint.RelativeToParent((RelativeLayout p) => { return p.Height * 0.146; }),
                Constraint.RelativeToParent((RelativeLayout p) => { return p.Width; })
@@ -220,10 +220,10 @@ namespace GardeRel
             listViewMenu.ItemTapped += ListViewMenu_ItemTapped;
             listViewMenu.ItemSelected += (object sender, SelectedItemChangedEventArgs e) =>
             {
-                var item = sender as ListView;
+                var lista = sender as ListView;
                 // Clearing the selection removes the row highlight and lets the same row be tapped
                 // again. Navigation is driven by ItemTapped, not by selection.
-                item.SelectedItem = null;
+                lista.SelectedItem = null;
             };
 
             tapCerrarSession.Tapped += TapCerrarSession_Tapped;
@@ -235,9 +235,9 @@ namespace GardeRel
             GSLoading loading = new GSLoading();
             gb.CargandoGeneral(loading, true, this);
 
-            var repuesta = await APIServices.Logout(App.usuario.CORREO);
+            var respuesta = await APIServices.Logout(App.usuario.CORREO);
 
-            if (repuesta == null)
+            if (respuesta == null)
             {
                 // Every branch hides the loading overlay shown at the start of the handler, so it
                 // never stays on screen after the call returns.
@@ -248,7 +248,7 @@ namespace GardeRel
                 // Only the code "206" counts as a successful logout. With any other code, or a
                 // null reply, the session stays stored and the user stays on this page; only the
                 // loading overlay is hidden.
-                if (repuesta.Item2.codigoRespuesta == "206")
+                if (respuesta.Item2.codigoRespuesta == "206")
                 {
                     // The stored session is deleted before showing login, so the login page does
                     // not find the old session.
