@@ -125,8 +125,7 @@ namespace GardeRel
                                 // out this way.
                                 if (data[count, 0] is string || data[count, 0] is int || data[count, 0] is double)
                                 {
-                                    var data0 = new StringContent(data[count, 0].ToString());
-                                    formData.Add(data0, name);
+                                    formData.Add(new StringContent(data[count, 0].ToString()), name);
                                 }
 
                                 if (data[count, 0] is FileEntry)
@@ -163,11 +162,7 @@ namespace GardeRel
 
                         // isSuccessful depends only on the "success" key, never on the HTTP
                         // status.
-                        var isSuccessful = false;
-                        if (checkSuccess(jsonResponse))
-                        {
-                            isSuccessful = true;
-                        }
+                        var isSuccessful = checkSuccess(jsonResponse);
 
                         // Stays empty when the reply has no codigoRespuesta. The same holds for
                         // mensaje below.

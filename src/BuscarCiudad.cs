@@ -28,7 +28,7 @@ namespace GardeRel {
             // Clearing the selection raises ItemSelected again with a null item, so any other
             // ItemSelected handler gets that second call too.
             listViewCiudades.ItemSelected += ListViewCiudades_ItemSelected;
-            gestoCerrar.Tapped += GestoCerrar_Tapped; ;
+            gestoCerrar.Tapped += GestoCerrar_Tapped;
 
             barraBusqueda = new MySearchBar() {
                 

@@ -28,7 +28,7 @@ namespace GardeRel {
             // Clearing the selection raises ItemSelected again with a null item, so other
             // ItemSelected handlers get that second call too.
             listaCategoria.ItemSelected += ListaCategoria_ItemSelected;
-            gestoCerrar.Tapped += GestoCerrar_Tapped; ;
+            gestoCerrar.Tapped += GestoCerrar_Tapped;
 
             barraBusqueda = new MySearchBar() {
                 

@@ -78,98 +78,70 @@ namespace GardeRel
             tapImageCenter.Tapped += TapImage_Tapped;
             tapImageRight.Tapped += TapImage_Tapped;
 
-            // This is always zero, so the offset it adds to the left and centre Y constraints has
-            // no effect.
-            var setDowmsampwel = 0;
-
 			// The height constraint uses the parent's width, not its height, so each photo stays
 			// square. At a width of 400, each is 80 by 80, at x positions 40, 160 and 272.
 			vistaCeldaPrincipal.Children.Add(imageLeft,
 		    Constraint.RelativeToParent((parent) =>
 		        { 
-					var anchorX = parent.Width * 0.1;
-
-					return anchorX;
+					return parent.Width * 0.1;
 		        }),
      
 		     Constraint.RelativeToParent((parent) =>
 		        {
-					var anchorY = parent.Height * 0.136 + setDowmsampwel;
-
-					return anchorY;
+					return parent.Height * 0.136;
 		        }),
 		     Constraint.RelativeToParent((parent) =>
 		            {
-						var anchorW = parent.Width * 0.2;
 						// The downsample width is set inside the layout constraint, so the image
 						// is decoded at its on-screen width. This is updated each time the parent
 						// is measured.
 						imageLeft.DownsampleWidth = parent.Width * 0.2;
-
-						return anchorW;
+						return parent.Width * 0.2;
 		            }),
 		     Constraint.RelativeToParent((parent) =>
 		          {
-                      var anchorH = parent.Width * 0.2;
-
-					return anchorH;
+					return parent.Width * 0.2;
 		          }));
 
 			        vistaCeldaPrincipal.Children.Add(imageCenter,
 			         Constraint.RelativeToParent((parent) =>
 								{
-							var anchorX = parent.Width * 0.4;
-
-							return anchorX;
+							return parent.Width * 0.4;
 								}),
 
 							 Constraint.RelativeToParent((parent) =>
 								{
-							var anchorY = parent.Height * 0.136 + setDowmsampwel;
-
-							return anchorY;
+							return parent.Height * 0.136;
 								}),
 							 Constraint.RelativeToParent((parent) =>
 							{
-							var anchorW = parent.Width * 0.2;
 							imageCenter.DownsampleWidth = parent.Width * 0.2;
-
-							return anchorW;
+							return parent.Width * 0.2;
 							}),
 							 Constraint.RelativeToParent((parent) =>
 							  {
-							var anchorH = parent.Width * 0.2;
-
-							return anchorH;
+							return parent.Width * 0.2;
 							  })
 			        );
 
 			        vistaCeldaPrincipal.Children.Add(imageRight,
 			         Constraint.RelativeToParent((parent) =>
 																{
-							var anchorX = parent.Width * 0.68;
-
-							return anchorX;
+							return parent.Width * 0.68;
 																}),
 
 							 Constraint.RelativeToParent((parent) =>
 																{
-							var anchorY = parent.Height * 0.136;
-
-							return anchorY;
+							return parent.Height * 0.136;
 																}),
 							 Constraint.RelativeToParent((parent) =>
 																			{
-							var anchorW = parent.Width * 0.2;
 							imageRight.DownsampleWidth = parent.Width * 0.2;
-
-							return anchorW;
+							return parent.Width * 0.2;
 																			}),
 							 Constraint.RelativeToParent((parent) =>
 																				{
-                                                               var anchorH = parent.Width * 0.2;
-
-							return anchorH;
+							return parent.Width * 0.2;
 																				})
 			        );
             

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FFImageLoading.Transformations;
 using Xamarin.Forms;
-using GardeRel;
 using System.Threading.Tasks;
 using FFImageLoading.Forms;
 

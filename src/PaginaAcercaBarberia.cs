@@ -200,9 +200,8 @@ namespace GardeRel
             // text scroll inside it.
             vistaPrincipal.Children.Add(scrollTextoResena, Constraint.RelativeToParent((p) => p.Width * 0.05), Constraint.RelativeToParent((p) => p.Height * 0.22),
                                        Constraint.RelativeToParent((p) => p.Width * 0.9), Constraint.RelativeToParent((p) => p.Width * 0.14));
-            // The x value always works out to 0, so the separator spans the full width from the
-            // left edge.
-            vistaPrincipal.Children.Add(boxViewSeparador, Constraint.RelativeToParent((p) => 0 * 0.16), Constraint.RelativeToParent((p) => p.Height * 0.34),
+            // The separator spans the full width from the left edge.
+            vistaPrincipal.Children.Add(boxViewSeparador, Constraint.RelativeToParent((p) => 0), Constraint.RelativeToParent((p) => p.Height * 0.34),
                                        Constraint.RelativeToParent((p) => p.Width));
             vistaPrincipal.Children.Add(labelPeluqueros, Constraint.RelativeToParent((p) => p.Width * 0.072), Constraint.RelativeToParent((p) => p.Height * 0.4),
                                        Constraint.RelativeToParent((p) => p.Width * 0.85));

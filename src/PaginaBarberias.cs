@@ -457,9 +457,7 @@ namespace GardeRel
             // The options are requested before the overlay fades in, so it appears already filled.
             // It is made visible first, at its current opacity, so the fade has something to
             // animate.
-            var filtroConsulta = ConsultarFiltro("filtro", categoriaFiltro);
-
-            await filtroConsulta;
+            await ConsultarFiltro("filtro", categoriaFiltro);
             await paginaFiltros.FadeTo(1, 400, Easing.Linear);
             click = false;
         }
@@ -642,7 +640,7 @@ namespace GardeRel
                         isLoading = false;
                         gb.CargandoGeneral(this.loading, false, this);
                         return;
-                    };
+                    }
 
 
 

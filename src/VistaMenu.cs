@@ -287,7 +287,7 @@ namespace GardeRel
                 switch ((e.Item as MasterMenu).Titulo)
                 {
                     case "Mi perfil":
-                        masterPage.Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Perfil)))
+                        masterPage.Detail = new NavigationPage(new Perfil())
                         {
                             BarBackgroundColor = gb.colorBlanco,
                             BarTextColor = gb.colorPrimario
@@ -295,7 +295,7 @@ namespace GardeRel
                         break;
 
                     case "Mis servicios":
-                        masterPage.Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(MisServicios)))
+                        masterPage.Detail = new NavigationPage(new MisServicios())
                         {
                             BarBackgroundColor = gb.colorBlanco,
                             BarTextColor = gb.colorPrimario
@@ -303,7 +303,7 @@ namespace GardeRel
                         break;
 
                     case "Profesional de belleza":
-                        masterPage.Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(PaginaBarberias)))
+                        masterPage.Detail = new NavigationPage(new PaginaBarberias())
                         {
                             BarBackgroundColor = gb.colorBlanco,
                             BarTextColor = gb.colorPrimario
@@ -311,7 +311,7 @@ namespace GardeRel
                         break;
 
                     case "Bonos":
-                        masterPage.Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Bonos)))
+                        masterPage.Detail = new NavigationPage(new Bonos())
                         {
                             BarBackgroundColor = gb.colorBlanco,
                             BarTextColor = gb.colorPrimario
@@ -319,7 +319,7 @@ namespace GardeRel
                         break;
 
                     case "Mis puntos GO":
-                        masterPage.Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(PuntosGo)))
+                        masterPage.Detail = new NavigationPage(new PuntosGo())
                         {
                             BarBackgroundColor = gb.colorBlanco,
                             BarTextColor = gb.colorPrimario
@@ -327,7 +327,7 @@ namespace GardeRel
                         break;
 
                     case "Servicio al cliente":
-                        masterPage.Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(ServicioAlCliente)))
+                        masterPage.Detail = new NavigationPage(new ServicioAlCliente())
                         {
                             BarBackgroundColor = gb.colorBlanco,
                             BarTextColor = gb.colorPrimario
@@ -335,7 +335,7 @@ namespace GardeRel
                         break;
 
                     case "Ajustes":
-                        masterPage.Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Ajustes)))
+                        masterPage.Detail = new NavigationPage(new Ajustes())
                         {
                             BarBackgroundColor = gb.colorBlanco,
                             BarTextColor = gb.colorPrimario
