@@ -655,8 +655,7 @@ namespace GardeRel
 
                     Storage.deleteSession();
                     await Navigation.PushAsync(new Login());
-                    while (Navigation.NavigationStack.Count > 1)
-                        Navigation.RemovePage(Navigation.NavigationStack[0]);
+                    await gb.RemoveNavegationPages(Navigation, null);
                     break;
             }
 

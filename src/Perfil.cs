@@ -619,8 +619,7 @@ namespace GardeRel
                     await DisplayAlert("Notificación", respuestaServidor.Item2.mensaje, "Aceptar");
                     Storage.deleteSession();
                     await Navigation.PushAsync(new Login());
-                    while (Navigation.NavigationStack.Count > 1)
-                        Navigation.RemovePage(Navigation.NavigationStack[0]);
+                    await gb.RemoveNavegationPages(Navigation, null);
                     break;
 
                 case "900":

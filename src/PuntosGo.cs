@@ -236,8 +236,7 @@ namespace GardeRel
                     await Navigation.PushAsync(new Login());
                     // Login is pushed first and then every page below it is removed. This keeps the
                     // stack from ever being empty, and Back cannot return to the removed pages.
-                    while (Navigation.NavigationStack.Count > 1)
-                        Navigation.RemovePage(Navigation.NavigationStack[0]);
+                    await gb.RemoveNavegationPages(Navigation, null);
                     break;
             }
 
